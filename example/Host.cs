@@ -1,0 +1,173 @@
+// The host's commands: what the engine and the phone would do (load a scene, step frames,
+// deliver taps, touches, tilt, keys, collisions and triggers) and what a person would see.
+using System;
+using System.Collections;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+namespace GameHost
+{
+	public class Host
+	{
+		public bool Quit;
+		readonly StringBuilder output = new StringBuilder();
+
+		/// <summary>A start of the game on the data folder: scene 1 is loaded.</summary>
+		public Host(string dataDir, int seed)
+		{
+			Engine.Reset();
+			EtceteraAndroid.Scheduled.Clear();
+			GoogleIAB.Paid = false;
+			Application.persistentDataPath = dataDir;
+			Directory.CreateDirectory(dataDir);
+			UnityEngine.Random.seed = seed;
+			Engine.Levels = Scenes.Levels;
+			Engine.SceneBuilder = Scenes.Build;
+			Engine.LoadNow(Engine.Levels[1]);
+		}
+
+		/// <summary>Runs one command line and returns what it printed.</summary>
+		public string Do(string line)
+		{
+			output.Clear();
+			var w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#")) return string.Empty;
+			try { Run(w); }
+			catch (HostError e) { output.AppendLine("error: " + e.Message); }
+			return output.ToString();
+		}
+
+		class HostError : Exception { public HostError(string m) : base(m) { } }
+
+		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+		static GameObject Obj(string path)
+		{
+			return GameObject.Find(path) ?? throw new HostError("no active object " + path);
+		}
+
+		public static void Frames(int n)
+		{
+			for (int i = 0; i < n; i++) Engine.Step();
+		}
+
+		void Run(string[] w)
+		{
+			switch (w[0])
+			{
+				case "load": Engine.LoadNow(w[1]); break;
+				case "frames": Frames(int.Parse(w[1])); break;
+				case "wait": Frames((int)Math.Ceiling(F(w[1]) / Time.fixedDeltaTime - 1e-3)); break;
+				case "click":
+					var button = Obj(w[1]).GetComponent<UIImageButton>();
+					if (button == null || button.isEnabled) Obj(w[1]).SendMessage("OnClick");
+					break;
+				case "press": Obj(w[1]).SendMessage("OnPress", true); break;
+				case "release": Obj(w[1]).SendMessage("OnPress", false); break;
+				case "touch": Input.AddTouch(Phase(w[1]), F(w[2]), F(w[3])); Engine.Step(); break;
+				case "touchobj":
+					var p = Camera.main.WorldToScreenPoint(Obj(w[2]).transform.position);
+					Input.AddTouch(Phase(w[1]), p.x, p.y);
+					Engine.Step();
+					break;
+				case "tilt": Input.acceleration = new Vector3(F(w[1]), 0, 0); break;
+				case "key": Input.PressKey(w[1]); Engine.Step(); break;
+				case "tap": GUI.Tap(F(w[1]), F(w[2])); Engine.Step(); break;
+				case "trigger":
+					var other = Obj(w[3]).GetComponent<Collider>() ?? throw new HostError(w[3] + " has no collider");
+					Obj(w[2]).SendMessage("OnTrigger" + char.ToUpper(w[1][0]) + w[1].Substring(1), other);
+					break;
+				case "collide":
+					GameObject a = Obj(w[1]), b = Obj(w[2]);
+					a.SendMessage("OnCollisionEnter", new Collision(b, (a.transform.position + b.transform.position) * 0.5f));
+					break;
+				case "anim":
+					var animator = Obj(w[1]).GetComponentInChildren<Animator>() ?? throw new HostError(w[1] + " has no animator");
+					animator.Play(w[2]);
+					break;
+				case "pause": Engine.Broadcast("OnApplicationPause", true); break;
+				case "resume": Engine.Broadcast("OnApplicationPause", false); break;
+				case "quit": Engine.Broadcast("OnApplicationPause", true); Quit = true; break;
+				case "show": Show(); break;
+				case "get": output.AppendLine(Format(Get(Obj(w[1]), w[2]))); break;
+				default: throw new HostError("unknown command " + w[0]);
+			}
+		}
+
+		static TouchPhase Phase(string s)
+		{
+			return (TouchPhase)Enum.Parse(typeof(TouchPhase), s, true);
+		}
+
+		/// <summary>A field or property of a component (by type name), of the object itself, or of its transform.</summary>
+		public static object Get(GameObject go, string spec)
+		{
+			int dot = spec.IndexOf('.');
+			string type = spec.Substring(0, dot), member = spec.Substring(dot + 1);
+			object target = type == "GameObject" ? go : (object)go.GetComponent(type) ?? throw new HostError(go.name + " has no " + type);
+			const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			for (var t = target.GetType(); t != null; t = t.BaseType)
+			{
+				var f = t.GetField(member, all);
+				if (f != null) return f.GetValue(target);
+				var pr = t.GetProperty(member, all);
+				if (pr != null) return pr.GetValue(target);
+			}
+			throw new HostError(type + " has no " + member);
+		}
+
+		static string Format(object v)
+		{
+			if (v is string s) return s;
+			if (v is IEnumerable e)
+			{
+				var parts = new System.Collections.Generic.List<string>();
+				foreach (var x in e) parts.Add(Format(x));
+				return "[" + string.Join(", ", parts) + "]";
+			}
+			return v == null ? "null" : Convert.ToString(v, CultureInfo.InvariantCulture);
+		}
+
+		static string PathOf(Transform t)
+		{
+			return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+		}
+
+		/// <summary>Active, and no panel above it (itself included) has alpha 0.</summary>
+		static bool Visible(GameObject go)
+		{
+			if (!go.activeInHierarchy) return false;
+			for (var t = go.transform; t != null; t = t.parent)
+			{
+				var panel = t.GetComponent<UIPanel>();
+				if (panel != null && panel.alpha <= 0) return false;
+			}
+			return true;
+		}
+
+		/// <summary>What is on screen: shown panels, labels with text, sprites, GUI draws, opened pages, notifications, sounds.</summary>
+		void Show()
+		{
+			output.AppendLine("scene " + Application.loadedLevelName);
+			foreach (var go in Engine.SceneObjects)
+			{
+				if (!Visible(go)) continue;
+				string path = PathOf(go.transform);
+				var panel = go.GetComponent<UIPanel>();
+				if (panel != null && panel.alpha > 0) output.AppendLine("panel " + path + " " + Format(panel.alpha));
+				var label = go.GetComponent<UILabel>();
+				if (label != null && label.enabled && label.text.Length > 0) output.AppendLine("label " + path + ": " + label.text);
+				var sprite = go.GetComponent<UISprite>();
+				if (sprite != null && sprite.enabled && sprite.atlas != null) output.AppendLine("sprite " + path + ": " + sprite.spriteName);
+				foreach (var source in go.GetComponents<AudioSource>())
+					if (source.isPlaying) output.AppendLine("sound " + source.clip.name);
+			}
+			foreach (var d in GUI.Draws) output.AppendLine("gui " + d);
+			foreach (var url in Engine.OpenedUrls) output.AppendLine("url " + url);
+			foreach (var n in EtceteraAndroid.Scheduled) output.AppendLine("notification " + n.id + " in " + n.secondsFromNow + "s: " + n.text);
+		}
+	}
+}

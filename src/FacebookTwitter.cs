@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Sharing: opens the network's share page with the message numbered nomMessage. Kept across
+/// scenes.
+/// </summary>
+public class FacebookTwitter : MonoBehaviour {
+
+	public static FacebookTwitter thisObj;
+
+	public int nomMessage;
+	public string[] messages;
+	public string shareUrl = "http://example.com/";
+	public string facebookShareUrl = "https://www.facebook.com/sharer/sharer.php?u=";
+	public string twitterShareUrl = "https://twitter.com/intent/tweet?text=";
+
+	void Awake () {
+		thisObj = this;
+		DontDestroyOnLoad(gameObject);
+	}
+
+	public void sendMessageToFacebook()
+	{
+		Application.OpenURL(facebookShareUrl + System.Uri.EscapeDataString(shareUrl) + "&quote=" + System.Uri.EscapeDataString(messages[nomMessage]));
+	}
+
+	public void sendMessageToTwitter()
+	{
+		Application.OpenURL(twitterShareUrl + System.Uri.EscapeDataString(messages[nomMessage] + " " + shareUrl));
+	}
+}

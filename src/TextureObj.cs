@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// The skin or item texture that a wardrobe key shows.
+/// </summary>
+public class TextureObj : MonoBehaviour {
+
+	public Texture texture;
+	public bool active;
+}
