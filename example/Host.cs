@@ -14,6 +14,8 @@ namespace GameHost
 	{
 		public bool Quit;
 		readonly StringBuilder output = new StringBuilder();
+		/// <summary>Triggers entered and not yet left: each gets OnTriggerStay every frame, as the engine's physics sends it.</summary>
+		readonly System.Collections.Generic.List<(GameObject obj, Collider other)> contacts = new System.Collections.Generic.List<(GameObject, Collider)>();
 
 		/// <summary>A start of the game on the data folder: scene 1 is loaded.</summary>
 		public Host(string dataDir, int seed)
@@ -49,9 +51,22 @@ namespace GameHost
 			return GameObject.Find(path) ?? throw new HostError("no active object " + path);
 		}
 
-		public static void Frames(int n)
+		public void Frames(int n)
 		{
-			for (int i = 0; i < n; i++) Engine.Step();
+			for (int i = 0; i < n; i++) Step();
+		}
+
+		void Step()
+		{
+			contacts.RemoveAll(c => c.obj == null || c.other == null);
+			foreach (var c in contacts.ToArray()) c.obj.SendMessage("OnTriggerStay", c.other);
+			Engine.Step();
+		}
+
+		/// <summary>The words from the second on: an object's path may hold spaces ("Main Camera").</summary>
+		static string Rest(string[] w, int from, int trim = 0)
+		{
+			return string.Join(" ", w, from, w.Length - from - trim);
 		}
 
 		void Run(string[] w)
@@ -62,37 +77,40 @@ namespace GameHost
 				case "frames": Frames(int.Parse(w[1])); break;
 				case "wait": Frames((int)Math.Ceiling(F(w[1]) / Time.fixedDeltaTime - 1e-3)); break;
 				case "click":
-					var button = Obj(w[1]).GetComponent<UIImageButton>();
-					if (button == null || button.isEnabled) Obj(w[1]).SendMessage("OnClick");
+					var button = Obj(Rest(w, 1)).GetComponent<UIImageButton>();
+					if (button == null || button.isEnabled) Obj(Rest(w, 1)).SendMessage("OnClick");
 					break;
-				case "press": Obj(w[1]).SendMessage("OnPress", true); break;
-				case "release": Obj(w[1]).SendMessage("OnPress", false); break;
-				case "touch": Input.AddTouch(Phase(w[1]), F(w[2]), F(w[3])); Engine.Step(); break;
+				case "press": Obj(Rest(w, 1)).SendMessage("OnPress", true); break;
+				case "release": Obj(Rest(w, 1)).SendMessage("OnPress", false); break;
+				case "touch": Input.AddTouch(Phase(w[1]), F(w[2]), F(w[3])); Step(); break;
 				case "touchobj":
-					var p = Camera.main.WorldToScreenPoint(Obj(w[2]).transform.position);
+					var p = Camera.main.WorldToScreenPoint(Obj(Rest(w, 2)).transform.position);
 					Input.AddTouch(Phase(w[1]), p.x, p.y);
-					Engine.Step();
+					Step();
 					break;
 				case "tilt": Input.acceleration = new Vector3(F(w[1]), 0, 0); break;
-				case "key": Input.PressKey(w[1]); Engine.Step(); break;
-				case "tap": GUI.Tap(F(w[1]), F(w[2])); Engine.Step(); break;
+				case "key": Input.PressKey(w[1]); Step(); break;
+				case "tap": GUI.Tap(F(w[1]), F(w[2])); Step(); break;
 				case "trigger":
+					GameObject obj = Obj(w[2]);
 					var other = Obj(w[3]).GetComponent<Collider>() ?? throw new HostError(w[3] + " has no collider");
-					Obj(w[2]).SendMessage("OnTrigger" + char.ToUpper(w[1][0]) + w[1].Substring(1), other);
+					if (w[1] != "stay") contacts.RemoveAll(c => c.obj == obj && c.other == other);
+					if (w[1] == "enter") contacts.Add((obj, other));
+					obj.SendMessage("OnTrigger" + char.ToUpper(w[1][0]) + w[1].Substring(1), other);
 					break;
 				case "collide":
 					GameObject a = Obj(w[1]), b = Obj(w[2]);
 					a.SendMessage("OnCollisionEnter", new Collision(b, (a.transform.position + b.transform.position) * 0.5f));
 					break;
 				case "anim":
-					var animator = Obj(w[1]).GetComponentInChildren<Animator>() ?? throw new HostError(w[1] + " has no animator");
-					animator.Play(w[2]);
+					var animator = Obj(Rest(w, 1, 1)).GetComponentInChildren<Animator>() ?? throw new HostError(w[1] + " has no animator");
+					animator.Play(w[w.Length - 1]);
 					break;
 				case "pause": Engine.Broadcast("OnApplicationPause", true); break;
 				case "resume": Engine.Broadcast("OnApplicationPause", false); break;
 				case "quit": Engine.Broadcast("OnApplicationPause", true); Quit = true; break;
 				case "show": Show(); break;
-				case "get": output.AppendLine(Format(Get(Obj(w[1]), w[2]))); break;
+				case "get": output.AppendLine(Format(Get(Obj(Rest(w, 1, 1)), w[w.Length - 1]))); break;
 				default: throw new HostError("unknown command " + w[0]);
 			}
 		}
@@ -122,6 +140,7 @@ namespace GameHost
 		static string Format(object v)
 		{
 			if (v is string s) return s;
+			if (v is UnityEngine.Object o && o == null) return "null";
 			if (v is IEnumerable e)
 			{
 				var parts = new System.Collections.Generic.List<string>();

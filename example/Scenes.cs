@@ -128,7 +128,7 @@ namespace GameHost
 			b.Panel("BedRoom", 0f);
 			b.Panel("Kitchen", 0f);
 			b.Panel("BathRoom", 0f);
-			foreach (var btn in new[] { "GameRoom/GameBtn", "GameRoom/ShopBtn", "GameRoom/ChooseBtn", "GameRoom/ClothesBtn", "BedRoom/SleepBtn",
+			foreach (var btn in new[] { "GameRoom/GameBtn", "GameRoom/ShopBtn", "BedRoom/ChooseBtn", "BedRoom/ClothesBtn", "BedRoom/SleepBtn",
 				"Kitchen/FoodBtn", "Kitchen/DrinkBtn", "BathRoom/ShowerBtn", "BathRoom/ToiletBtn", "SkinsMkrBtn" })
 				b.Button(btn, typeof(GUIKeyHook));
 			b.Panel("labelsPanel", 1f);
@@ -143,7 +143,7 @@ namespace GameHost
 			foreach (var ind in new[] { "IndGolod", "IndRadost", "IndTonus", "IndMain" }) b.Slider("labelsPanel/" + ind);
 			b.Go("labelsPanel/RecordIndicator", typeof(UISprite), typeof(RecordIndicate)).GetComponent<RecordIndicate>().myAtlas = b.Atlas;
 			gc.slaveBtns = Arr(7, i => b.C<UIImageButton>(new[] { "BedRoom/SleepBtn", "GameRoom/GameBtn", "labelsPanel/SpeechOffBtn", "GameRoom/ShopBtn",
-				"BathRoom/ShowerBtn", "BathRoom/ToiletBtn", "GameRoom/ChooseBtn" }[i]));
+				"BathRoom/ShowerBtn", "BathRoom/ToiletBtn", "BedRoom/ChooseBtn" }[i]));
 
 			// Panels that open over the room.
 			b.Panel("CloseBtnPanel", 0f);
@@ -242,7 +242,8 @@ namespace GameHost
 			fc.foodPrefabs = Arr(8, i => b.Prefab("Food" + i, typeof(Renderer)));
 			fc.drinkPrefabs = Arr(6, i => b.Prefab("Drink" + i, typeof(Renderer)));
 			fc.brushPrefab = b.Prefab("Brush", typeof(Renderer));
-			var brush = b.Prefab("BrushCollider", typeof(BoxCollider), typeof(brushController)).GetComponent<brushController>();
+			fc.brushColliderPrefab = b.Prefab("BrushCollider", typeof(BoxCollider), typeof(brushController));
+			var brush = fc.brushColliderPrefab.GetComponent<brushController>();
 			brush.timeForClear = 1;
 			brush.porogDirtyProc = 20;
 			brush.probGiveCoins = 50;

@@ -33,6 +33,17 @@ namespace Game.Tests
 			return output;
 		}
 
+		/// <summary>First start with the training closed, then the arrows to room n (1..4).</summary>
+		public static Play InRoom(int n)
+		{
+			var play = new Play();
+			play.Do("frames 2", "click TrainingPanel");
+			for (int i = 1; i < n; i++) play.Do("click LeftRightBtnPanel/TopRight/RightBtn", "wait 1.1");
+			return play;
+		}
+
+		public bool Shows(string what) { return Do("show").Contains(what); }
+
 		public string Get(string path, string member) { return Do("get " + path + " " + member).Trim(); }
 		public static playerProperties Pet { get { return playerProperties.myProp; } }
 	}

@@ -1,0 +1,203 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class RoomTests
+	{
+		const string Right = "click LeftRightBtnPanel/TopRight/RightBtn", Left = "click LeftRightBtnPanel/TopLeft/LeftBtn";
+		const string Close = "click CloseBtnPanel/CloseBtn";
+
+		[Fact]
+		public void ArrowsAndSwipeMovePetAndCameraOneRoomOver()
+		{
+			var play = Play.InRoom(1);
+			play.Do(Right, "wait 1.1");
+			Assert.Equal("(4.2, 0.0, 0.0)", play.Get("OurPlayer", "Transform.position"));
+			Assert.Equal("(4.2, 1.0, -10.0)", play.Get("Main Camera", "Transform.position"));
+			Assert.True(play.Shows("panel BedRoom 1"));
+			// A leftward swipe in the top third moves right.
+			play.Do("touch began 800 700", "touch ended 500 700", "wait 1.1");
+			Assert.True(play.Shows("panel Kitchen 1"));
+			play.Do(Right, "wait 1.1");
+			Assert.Equal("False", play.Get("LeftRightBtnPanel/TopRight/RightBtn", "UIImageButton.isEnabled"));
+			play.Do(Right, "wait 1.1", Left, "wait 1.1");
+			Assert.Equal("3", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
+			Assert.Equal("2", play.Get("OurPlayer", "upravleniePlayer.nomKom"));
+		}
+
+		[Fact]
+		public void SwipeOutsideTopThirdOrDuringTrainingDoesNothing()
+		{
+			var play = new Play();
+			play.Do("frames 2", "touch began 800 700", "touch ended 500 700", "wait 1.1");
+			Assert.Equal("1", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
+			play.Do("click TrainingPanel", "touch began 800 300", "touch ended 500 300", "wait 1.1");
+			Assert.Equal("1", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
+		}
+
+		[Theory]
+		[InlineData("labelsPanel/CoinBtn", "magazinPanel")]
+		[InlineData("labelsPanel/StatusBtn", "StatusPanel")]
+		[InlineData("GameRoom/ShopBtn", "MiniGame")]
+		[InlineData("BedRoom/ChooseBtn", "Wardrobe")]
+		[InlineData("BedRoom/ClothesBtn", "SelectAccessor")]
+		public void PanelOpensByItsButtonAndCloseButtonUnwindsIt(string button, string panel)
+		{
+			var play = Play.InRoom(button.StartsWith("BedRoom") ? 2 : 1);
+			play.Do("click " + button, "frames 25");
+			Assert.True(play.Shows("panel " + panel + " 1"));
+			Assert.True(play.Shows("panel CloseBtnPanel 1"));
+			play.Do(Close, "frames 25");
+			Assert.False(play.Shows("panel " + panel));
+			Assert.Equal(button.StartsWith("BedRoom") ? "2" : "1", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
+		}
+
+		[Fact]
+		public void StatusPanelShowsTheNeeds()
+		{
+			var play = Play.InRoom(1);
+			play.Do("click labelsPanel/StatusBtn", "frames 25");
+			Assert.True(play.Shows("label StatusPanel/AnchorTop/LRadost: 20"));
+			Assert.Equal("0.3", play.Get("StatusPanel/AnchorTop/SlDirt", "UISliderAdv.sliderValue"));
+		}
+
+		[Fact]
+		public void AccessoryPanelsStackAndUnwindOneLayerAtATime()
+		{
+			var play = Play.InRoom(2);
+			play.Do("click BedRoom/ClothesBtn", "frames 25", "click SelectAccessor/AnchorTop/HatsBtn", "frames 25");
+			Assert.True(play.Shows("panel NewWardrobe 1"));
+			play.Do(Close, "frames 25");
+			Assert.Equal("22", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
+			play.Do(Close, "frames 25");
+			Assert.Equal("2", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
+		}
+
+		[Fact]
+		public void FoodIsPaidAndFeedsAndDrinkTooDearOpensWarning()
+		{
+			var play = Play.InRoom(3);
+			play.Do("click Kitchen/FoodBtn", "frames 3");
+			Assert.True(play.Shows("label Food/Down/MPanel/ButtonBox/Grid/Food2Btn/Price: 15"));
+			play.Do("press Food/Down/MPanel/ButtonBox/Grid/Food2Btn", "release Food/Down/MPanel/ButtonBox/Grid/Food2Btn");
+			Assert.Equal(85, Play.Pet.kolMonet);
+			Assert.Equal(85, CryptoPlayerPrefs.GetInt(settings.keyKeychainKolCoins));
+			Assert.InRange(Play.Pet.sitost, 69f, 70f);
+			// A second item waits until the first is eaten.
+			play.Do("press Food/Down/MPanel/ButtonBox/Grid/Food0Btn", "release Food/Down/MPanel/ButtonBox/Grid/Food0Btn");
+			Assert.Equal(85, Play.Pet.kolMonet);
+			play.Do("wait 2.1", "press Food/Down/MPanel/ButtonBox/Grid/Food0Btn", "release Food/Down/MPanel/ButtonBox/Grid/Food0Btn");
+			Assert.Equal(80, Play.Pet.kolMonet);
+			play.Do(Close, "click Kitchen/DrinkBtn", "frames 3", "press Drink/Down/MPanel/ButtonBox/Grid/Drink0Btn", "frames 20");
+			Assert.Equal(80, Play.Pet.kolMonet);
+			Assert.True(play.Shows("panel WarningPanel 1"));
+			play.Do("click WarningPanel/NoBtn", "frames 25");
+			Assert.False(play.Shows("WarningPanel"));
+		}
+
+		[Fact]
+		public void DrinksGiveEnergyJoyOrALevel()
+		{
+			var play = Play.InRoom(3);
+			Play.Pet.kolMonet = 30000;
+			play.Do("click Kitchen/DrinkBtn", "frames 3");
+			play.Do("press Drink/Down/MPanel/ButtonBox/Grid/Drink0Btn", "frames 2");
+			Assert.InRange(Play.Pet.tonus, 99f, 100f);
+			play.Do("wait 2.1", "press Drink/Down/MPanel/ButtonBox/Grid/Drink4Btn", "frames 2");
+			Assert.InRange(Play.Pet.radost, 99f, 100f);
+			play.Do("wait 2.1", "press Drink/Down/MPanel/ButtonBox/Grid/Drink5Btn", "frames 2");
+			Assert.Equal(2, Play.Pet.myLevel);
+			Assert.Equal(30000 - 200 - 600 - 20000, Play.Pet.kolMonet - Play.Pet.coinsPorogTonusa[0] - Play.Pet.coinsPorogRadosti[0]);
+		}
+
+		[Fact]
+		public void ShowerBrushCleansTheTouchedPartsAfterTimeForClear()
+		{
+			var play = Play.InRoom(4);
+			play.Do("press BathRoom/ShowerBtn", "frames 1");
+			Assert.True(Play.Pet.isWash);
+			play.Do("trigger enter BrushCollider(Clone) collider_head", "trigger enter BrushCollider(Clone) collider_hip_l", "wait 0.5");
+			Assert.Equal(30f, Play.Pet.dirtyArray[0]);
+			Assert.True(play.Shows("sound brush"));
+			play.Do("wait 0.6");
+			Assert.Equal(new[] { 0f, 30f, 30f, 30f, 0f, 0f }, Play.Pet.dirtyArray);
+			play.Do("release BathRoom/ShowerBtn", "frames 1");
+			Assert.False(Play.Pet.isWash);
+			Assert.Null(GameObject.Find("BrushCollider(Clone)"));
+			Assert.False(play.Shows("sound brush"));
+		}
+
+		[Fact]
+		public void BallHitsAddJoyAndTheBallGoesAfterGameTime()
+		{
+			var play = Play.InRoom(1);
+			play.Do("click GameRoom/GameBtn", "frames 2");
+			Assert.True(Play.Pet.isPlayingBall);
+			play.Do("collide Ball(Clone) collider_head");
+			Assert.InRange(Play.Pet.radost, 29f, 31f);
+			Assert.True(play.Shows("sound ball_body"));
+			play.Do("collide Ball(Clone) collider_shin_l");
+			Assert.InRange(Play.Pet.radost, 32f, 34f);
+			play.Do("wait 10.1");
+			Assert.Null(GameObject.Find("Ball(Clone)"));
+			Assert.False(Play.Pet.isPlayingBall);
+		}
+
+		[Fact]
+		public void TiredPetOrOneThatWantsTheToiletRefusesToPlay()
+		{
+			var play = Play.InRoom(1);
+			Play.Pet.tonus = 5f;
+			play.Do("click GameRoom/GameBtn", "click GameRoom/ShopBtn", "frames 2");
+			Assert.Null(GameObject.Find("Ball(Clone)"));
+			Assert.Equal("1", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
+			Assert.True(upravleniePlayer.thisScr.myAnimator.GetBool("no"));
+		}
+
+		[Fact]
+		public void SleepRestoresEnergyAndButtonsComeBackAtIdle()
+		{
+			var play = Play.InRoom(2);
+			play.Do("click BedRoom/SleepBtn", "frames 2");
+			Assert.True(Play.Pet.isSleeping);
+			Assert.True(play.Shows("panel NigthPanel 1"));
+			Assert.Equal("False", play.Get("GameRoom/GameBtn", "UIImageButton.isEnabled"));
+			play.Do("anim OurPlayer go_to_sleep", "frames 1", "anim OurPlayer sleeping", "wait 60");
+			Assert.InRange(Play.Pet.tonus, 29f, 31f);
+			play.Do("click BedRoom/SleepBtn", "frames 1", "anim OurPlayer wake_up", "frames 1");
+			Assert.False(Play.Pet.isSleeping);
+			Assert.Equal("False", play.Get("GameRoom/GameBtn", "UIImageButton.isEnabled"));
+			play.Do("anim OurPlayer idle2", "frames 1");
+			Assert.Equal("True", play.Get("GameRoom/GameBtn", "UIImageButton.isEnabled"));
+			Assert.Equal("True", play.Get("BedRoom/SleepBtn", "UIImageButton.isEnabled"));
+		}
+
+		[Fact]
+		public void PetThatWantsTheToiletRefusesSleepUntilToilet()
+		{
+			var play = Play.InRoom(4);
+			Play.Pet.timeToilet = 3601;
+			play.Do("frames 1");
+			Assert.True(Play.Pet.isWantToilet);
+			play.Do("click BedRoom/SleepBtn", "frames 1");
+			Assert.False(Play.Pet.isSleeping);
+			play.Do("click BathRoom/ToiletBtn", "frames 1");
+			Assert.False(Play.Pet.isWantToilet);
+			Assert.True(Play.Pet.timeToilet < 1);
+			Assert.Equal("go_in", play.Get("ToiletDoor", "Animation.playing"));
+			play.Do("wait 3.1");
+			Assert.Equal("go_out", play.Get("ToiletDoor", "Animation.playing"));
+		}
+
+		[Fact]
+		public void ScreenshotKeyWritesASnapshot()
+		{
+			var play = Play.InRoom(1);
+			play.Do("key a", "frames 1");
+			var files = Directory.GetFiles(Path.Combine(play.Data, "Snapshots"), "screen_100x100_*.png");
+			Assert.Single(files);
+		}
+	}
+}
