@@ -28,13 +28,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SwipeOutsideTopThirdOrDuringTrainingDoesNothing()
+		public void TrainingBlocksSwipesUntilItsPanelIsClicked()
 		{
 			var play = new Play();
 			play.Do("frames 2", "touch began 800 700", "touch ended 500 700", "wait 1.1");
 			Assert.Equal("1", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
-			play.Do("click TrainingPanel", "touch began 800 300", "touch ended 500 300", "wait 1.1");
+			Assert.True(play.Shows("panel TrainingPanel 1"));
+			Assert.Equal("True", play.Get("TrainingPanel/Finger", "FingerMover.moving"));
+			play.Do("click TrainingPanel");
+			Assert.False(play.Shows("TrainingPanel"));
+			Assert.Equal("False", play.Get("TrainingPanel/Finger", "FingerMover.moving"));
+			// Below the top third a swipe is no swipe.
+			play.Do("touch began 800 300", "touch ended 500 300", "wait 1.1");
 			Assert.Equal("1", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
+			play.Do("touch began 800 700", "touch ended 500 700", "wait 1.1");
+			Assert.Equal("2", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
 		}
 
 		[Theory]
