@@ -21,6 +21,7 @@ namespace GameHost
 		public Host(string dataDir, int seed)
 		{
 			Engine.Reset();
+			FreshStatics(typeof(playerProperties).Assembly);
 			EtceteraAndroid.Scheduled.Clear();
 			GoogleIAB.Paid = false;
 			Application.persistentDataPath = dataDir;
@@ -29,6 +30,22 @@ namespace GameHost
 			Engine.Levels = Scenes.Levels;
 			Engine.SceneBuilder = Scenes.Build;
 			Engine.LoadNow(Engine.Levels[1]);
+		}
+
+		static System.Collections.Generic.List<(FieldInfo field, object value)> firstStatics;
+
+		/// <summary>The game's static fields as a new process has them: their values as first seen are put back.</summary>
+		static void FreshStatics(Assembly game)
+		{
+			if (firstStatics == null)
+			{
+				firstStatics = new System.Collections.Generic.List<(FieldInfo, object)>();
+				foreach (var t in game.GetTypes())
+					if (!t.IsGenericTypeDefinition)
+						foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+							if (!f.IsLiteral && !f.IsInitOnly) firstStatics.Add((f, f.GetValue(null)));
+			}
+			foreach (var (field, value) in firstStatics) field.SetValue(null, value);
 		}
 
 		/// <summary>Runs one command line and returns what it printed.</summary>

@@ -299,7 +299,7 @@ namespace GameHost
 			b.Panel("Wardrobe", 0f);
 			b.C<UIAnchor>("Wardrobe/Top");
 			b.C<UIAnchor>("Wardrobe/Down");
-			b.Sprite("Wardrobe/Top/LockSkin");
+			b.Sprite("Wardrobe/Top/LockSkin", "lock");
 			b.Label("Wardrobe/Top/LevelLabel");
 			b.Label("Wardrobe/Top/LevelRec");
 			b.Model("Wardrobe/Centr/Ender_middle/Body");
@@ -319,7 +319,7 @@ namespace GameHost
 			b.Button("NewWardrobe/Down/SetBtn", typeof(NewWardrobeHook));
 			b.Label("NewWardrobe/Down/LevelLabel");
 			b.Label("NewWardrobe/Down/LevelRec");
-			b.Sprite("NewWardrobe/Down/LockSkin");
+			b.Sprite("NewWardrobe/Down/LockSkin", "lock");
 			b.Go("NewWardrobe/Down/MPanel/ButtonBox", typeof(UIPanel), typeof(UIDraggablePanel));
 			b.Go("NewWardrobe/Down/MPanel/ButtonBox/Grid", typeof(UIGrid));
 		}

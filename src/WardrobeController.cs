@@ -416,6 +416,8 @@ public class WardrobeController : MonoBehaviour
 
 		#region Попытка сканировать папку
 		string[] dirs = Directory.GetFiles(SkinsManager._PathBase + "/basic");
+		// Sorted, since the file system lists them in no set order and row i above is file i.
+		System.Array.Sort(dirs, System.StringComparer.Ordinal);
 		foreach(string dir in dirs)
 		{
 			string skinName = SkinsManager.ExtractFileName(dir);
