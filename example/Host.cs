@@ -63,9 +63,19 @@ namespace GameHost
 
 		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+		/// <summary>The active object at path; "Name[k]" is the k-th (from 0) active object of that name.</summary>
 		static GameObject Obj(string path)
 		{
-			return GameObject.Find(path) ?? throw new HostError("no active object " + path);
+			int open = path.LastIndexOf('[');
+			GameObject go = null;
+			if (open > 0 && path.EndsWith("]"))
+			{
+				string name = path.Substring(0, open);
+				int k = int.Parse(path.Substring(open + 1, path.Length - open - 2));
+				go = System.Linq.Enumerable.ElementAtOrDefault(System.Linq.Enumerable.Where(Engine.SceneObjects, o => o.activeInHierarchy && o.name == name), k);
+			}
+			else go = GameObject.Find(path);
+			return go ?? throw new HostError("no active object " + path);
 		}
 
 		public void Frames(int n)

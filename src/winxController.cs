@@ -208,9 +208,9 @@ public class winxController : MonoBehaviour {
 		labResult.text = "You win!!!";
 		
 		// записываем время
-		if ( myTime < Load.LoadFloat (settings.keyMinTimePuzzle) ||  Load.LoadFloat (settings.keyMinTimePuzzle) < 1)
+		if ( myTime < Load.LoadFloat (settings.keyMinTimePuzzle + winxLevel) ||  Load.LoadFloat (settings.keyMinTimePuzzle + winxLevel) < 1)
 		{
-			Save.SaveFloat (settings.keyMinTimePuzzle, (float)myTime);
+			Save.SaveFloat (settings.keyMinTimePuzzle + winxLevel, (float)myTime);
 		}
 		
 		zapolnitResults();
