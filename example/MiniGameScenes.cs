@@ -24,6 +24,7 @@ namespace GameHost
 			MiniGameCommon(b, typeof(restartMemoryGame), "labResult", "labMaxHight", "labYourRew");
 			b.Label("labScore");
 			b.Label("labTime");
+			b.C<fonScript>("Fon").androidFon = new Texture2D(768, 1366) { name = "fon" };
 			var mc = b.Go("MemoryController", typeof(memoryGameController)).GetComponent<memoryGameController>();
 			mc.gameTime = 60;
 			mc.kolCoinsForWin = 20;
@@ -154,6 +155,27 @@ namespace GameHost
 			t.rightBtn = Style("right", 100, 100);
 			t.exportBtn = Style("export", 200, 80);
 			t.backBtn = Style("back", 80, 80);
+		}
+
+		/// <summary>The UI plug-in's inventory example: a character whose items hang on its attachment points, an item bag and two slots.</summary>
+		static void Inventory(Builder b)
+		{
+			var db = b.Go("ItemDatabase", typeof(InvDatabase)).GetComponent<InvDatabase>();
+			string[] names = { "Sword", "Axe", "Shield" };
+			for (int i = 0; i < 3; i++)
+				db.items.Add(new InvBaseItem { id16 = i, name = names[i], slot = i < 2 ? InvBaseItem.Slot.Weapon : InvBaseItem.Slot.Shield, attachment = b.Prefab(names[i]) });
+			var player = b.Go("Player", typeof(InvEquipment), typeof(EquipItems));
+			player.GetComponent<EquipItems>().itemIDs = new[] { 2 };
+			b.C<InvAttachmentPoint>("Player/RightHand").slot = InvBaseItem.Slot.Weapon;
+			b.C<InvAttachmentPoint>("Player/LeftHand").slot = InvBaseItem.Slot.Shield;
+			b.Go("EquipButton", typeof(BoxCollider), typeof(EquipRandomItem)).GetComponent<EquipRandomItem>().equipment = player.GetComponent<InvEquipment>();
+			var weaponSlot = b.Go("WeaponSlot", typeof(BoxCollider), typeof(UIEquipmentSlot)).GetComponent<UIEquipmentSlot>();
+			weaponSlot.equipment = player.GetComponent<InvEquipment>();
+			weaponSlot.slot = InvBaseItem.Slot.Weapon;
+			weaponSlot.label = b.Label("WeaponSlot/Label");
+			var bagSlot = b.Go("BagSlot", typeof(BoxCollider), typeof(UIStorageSlot)).GetComponent<UIStorageSlot>();
+			bagSlot.storage = b.C<UIItemStorage>("Bag");
+			bagSlot.label = b.Label("BagSlot/Label");
 		}
 
 		static GUIStyle Style(string name, int w, int h)

@@ -25,6 +25,7 @@ namespace GameHost
 				case "SkyJump": SkyJump(b); break;
 				case "SkinEditor": SkinEditor(b); break;
 				case "Popper": Popper(b); break;
+				case "Inventory": Inventory(b); break;
 				default: throw new ArgumentException("no scene " + name);
 			}
 			b.EndPrefabs();
@@ -309,6 +310,7 @@ namespace GameHost
 			b.Button("Wardrobe/Down/SetBtn", typeof(WardrobeKeyHook));
 			b.Go("Wardrobe/Down/MPanel/ButtonBox", typeof(UIPanel), typeof(UIDraggablePanel));
 			b.Go("Wardrobe/Down/MPanel/ButtonBox/Grid", typeof(UIGrid));
+			ChildPanel(b, "Wardrobe", "Wardrobe/Down/MPanel/ButtonBox");
 			wc.prefab = b.Model("#prefab/SkinIcon/Body").transform.parent.gameObject;
 			wc.plaeyr = b.Go("OurPlayer");
 
@@ -322,6 +324,15 @@ namespace GameHost
 			b.Sprite("NewWardrobe/Down/LockSkin", "lock");
 			b.Go("NewWardrobe/Down/MPanel/ButtonBox", typeof(UIPanel), typeof(UIDraggablePanel));
 			b.Go("NewWardrobe/Down/MPanel/ButtonBox/Grid", typeof(UIGrid));
+			ChildPanel(b, "NewWardrobe", "NewWardrobe/Down/MPanel/ButtonBox");
+		}
+
+		/// <summary>The scrolling panel inside a panel is a panel of its own: it follows the outer one's alpha.</summary>
+		static void ChildPanel(Builder b, string panel, string child)
+		{
+			var c = b.C<ChildPanelControl>(panel);
+			c.childPanel = b.Go(child);
+			c.cPanel = b.C<UIPanel>(child);
 		}
 	}
 }
