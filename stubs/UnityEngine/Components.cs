@@ -62,7 +62,7 @@ namespace UnityEngine
 				tMax = Math.Min(tMax, Math.Max(t1, t2));
 				if (tMin > tMax) return false;
 			}
-			hit.point = ray.GetPoint(tMin); hit.distance = tMin; hit.collider = this;
+			hit.point = ray.GetPoint(tMin); hit.collider = this;
 			return true;
 		}
 	}
@@ -174,17 +174,14 @@ namespace UnityEngine
 		public void Pause() { playing = false; }
 	}
 
-	/// <summary>Recording state only: a started recording gives a silent clip of the asked length.</summary>
+	/// <summary>A started recording gives a silent clip of the asked length.</summary>
 	public static class Microphone
 	{
-		static readonly HashSet<string> recording = new HashSet<string>();
 		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
 		{
-			recording.Add(deviceName ?? string.Empty);
 			return new AudioClip { name = "Microphone", length = lengthSec };
 		}
-		public static void End(string deviceName) { recording.Remove(deviceName ?? string.Empty); }
-		public static bool IsRecording(string deviceName) { return recording.Contains(deviceName ?? string.Empty); }
+		public static void End(string deviceName) { }
 	}
 
 	/// <summary>A particle system that is alive for its duration after it appears.</summary>

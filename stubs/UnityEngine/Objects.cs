@@ -298,9 +298,7 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvokes(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { Engine.AddRoutine(this, routine); return new Coroutine(); }
-		public void StopAllCoroutines() { Engine.StopRoutines(this); }
 	}
 
 	public sealed class Coroutine { }
