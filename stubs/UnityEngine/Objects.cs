@@ -219,7 +219,7 @@ namespace UnityEngine
 		internal static void Remap(Object from, Object to, Dictionary<Object, Object> map)
 		{
 			if (!(from is Component) || from is Transform) return;
-			bool engineType = from.GetType().Assembly != typeof(MonoBehaviour).Assembly ? IsStub(from.GetType()) : true;
+			bool engineType = IsStub(from.GetType());
 			for (var t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
