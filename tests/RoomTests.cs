@@ -117,7 +117,8 @@ namespace Game.Tests
 			Assert.InRange(Play.Pet.radost, 99f, 100f);
 			play.Do("wait 2.1", "press Drink/Down/MPanel/ButtonBox/Grid/Drink5Btn", "frames 2");
 			Assert.Equal(2, Play.Pet.myLevel);
-			Assert.Equal(30000 - 200 - 600 - 20000, Play.Pet.kolMonet - Play.Pet.coinsPorogTonusa[0] - Play.Pet.coinsPorogRadosti[0]);
+			// The three prices paid, and 10 coins each for energy and joy reaching their maximum.
+			Assert.Equal(30000 - 200 - 600 - 20000 + 10 + 10, Play.Pet.kolMonet);
 		}
 
 		[Fact]
