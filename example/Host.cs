@@ -2,8 +2,10 @@
 // deliver taps, touches, tilt, keys, collisions and triggers) and what a person would see.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
@@ -15,7 +17,7 @@ namespace GameHost
 		public bool Quit;
 		readonly StringBuilder output = new StringBuilder();
 		/// <summary>Triggers entered and not yet left: each gets OnTriggerStay every frame, as the engine's physics sends it.</summary>
-		readonly System.Collections.Generic.List<(GameObject obj, Collider other)> contacts = new System.Collections.Generic.List<(GameObject, Collider)>();
+		readonly List<(GameObject obj, Collider other)> contacts = new List<(GameObject, Collider)>();
 
 		/// <summary>A start of the game on the data folder: scene 1 is loaded.</summary>
 		public Host(string dataDir, int seed)
@@ -32,14 +34,14 @@ namespace GameHost
 			Engine.LoadNow(Engine.Levels[1]);
 		}
 
-		static System.Collections.Generic.List<(FieldInfo field, object value)> firstStatics;
+		static List<(FieldInfo field, object value)> firstStatics;
 
 		/// <summary>The game's static fields as a new process has them: their values as first seen are put back.</summary>
 		static void FreshStatics(Assembly game)
 		{
 			if (firstStatics == null)
 			{
-				firstStatics = new System.Collections.Generic.List<(FieldInfo, object)>();
+				firstStatics = new List<(FieldInfo, object)>();
 				foreach (var t in game.GetTypes())
 					if (!t.IsGenericTypeDefinition)
 						foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
@@ -72,7 +74,7 @@ namespace GameHost
 			{
 				string name = path.Substring(0, open);
 				int k = int.Parse(path.Substring(open + 1, path.Length - open - 2));
-				go = System.Linq.Enumerable.ElementAtOrDefault(System.Linq.Enumerable.Where(Engine.SceneObjects, o => o.activeInHierarchy && o.name == name), k);
+				go = Engine.SceneObjects.Where(o => o.activeInHierarchy && o.name == name).ElementAtOrDefault(k);
 			}
 			else go = GameObject.Find(path);
 			return go ?? throw new HostError("no active object " + path);
@@ -170,7 +172,7 @@ namespace GameHost
 			if (v is UnityEngine.Object o && o == null) return "null";
 			if (v is IEnumerable e)
 			{
-				var parts = new System.Collections.Generic.List<string>();
+				var parts = new List<string>();
 				foreach (var x in e) parts.Add(Format(x));
 				return "[" + string.Join(", ", parts) + "]";
 			}
