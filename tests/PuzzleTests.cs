@@ -20,16 +20,20 @@ namespace Game.Tests
 
 		static int Type(GameObject ball) { return ball.name[4] - '0'; }
 
-		static bool HasLine(int[,] t)
+		/// <summary>A cell of a line of three, or (-1, -1).</summary>
+		static (int r, int c) Line(int[,] t)
 		{
 			for (int i = 0; i < 6; i++)
 				for (int j = 0; j < 4; j++)
-					if (t[i, j] == t[i, j + 1] && t[i, j] == t[i, j + 2] || t[j, i] == t[j + 1, i] && t[j, i] == t[j + 2, i]) return true;
-			return false;
+				{
+					if (t[i, j] == t[i, j + 1] && t[i, j] == t[i, j + 2]) return (i, j);
+					if (t[j, i] == t[j + 1, i] && t[j, i] == t[j + 2, i]) return (j, i);
+				}
+			return (-1, -1);
 		}
 
-		/// <summary>A row and a slide to the right that make three in a line.</summary>
-		static (int row, int by) FindSlide(GameObject[,] board)
+		/// <summary>A row and a slide to the right that make three in a line, and the ball that lands on that line.</summary>
+		static (int row, int by, GameObject inLine) FindSlide(GameObject[,] board)
 		{
 			for (int r = 0; r < 6; r++)
 				for (int k = 1; k < 6; k++)
@@ -38,9 +42,10 @@ namespace Game.Tests
 					for (int i = 0; i < 6; i++)
 						for (int j = 0; j < 6; j++) t[i, j] = Type(board[i, j]);
 					for (int j = 0; j < 6; j++) t[r, (j + k) % 6] = Type(board[r, j]);
-					if (HasLine(t)) return (r, k);
+					var (lr, lc) = Line(t);
+					if (lr >= 0) return (r, k, lr == r ? board[r, (lc - k + 6) % 6] : board[lr, lc]);
 				}
-			return (-1, 0);
+			return (-1, 0, null);
 		}
 
 		static Play Settled(int seed)
@@ -57,7 +62,7 @@ namespace Game.Tests
 		{
 			var play = Settled(3);
 			var board = Board();
-			var (row, by) = FindSlide(board);
+			var (row, by, _) = FindSlide(board);
 			Assert.True(row >= 0);
 			float before = GameController.thisScr.score;
 			GameController.thisScr.levelScore = before + 1;
@@ -69,6 +74,20 @@ namespace Game.Tests
 			Assert.Equal(1, GameController.thisScr.puzzleLevel);
 			play.Do("click ExitBtn", "frames 1");
 			Assert.Equal(120, Play.Pet.kolMonet);
+		}
+
+		[Fact]
+		public void BonusBallInALineClearsItsNeighboursToo()
+		{
+			var play = Settled(3);
+			var board = Board();
+			var (row, by, bonus) = FindSlide(board);
+			bonus.GetComponent<Properties>().bonus = true;
+			var start = Camera.main.WorldToScreenPoint(board[row, 0].transform.position);
+			play.Do("touch began " + start.x + " " + start.y, "frames 1",
+				"touch moved " + (start.x + by * 76.8f) + " " + start.y, "touch ended " + (start.x + by * 76.8f) + " " + start.y, "wait 0.5");
+			// A line clears its own colour only; the bonus takes the balls round it, whatever their colour.
+			Assert.Contains(board.Cast<GameObject>(), b => b == null && b.name[4] != bonus.name[4]);
 		}
 
 		[Fact]
