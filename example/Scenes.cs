@@ -100,7 +100,7 @@ namespace GameHost
 			b.Go("SoundCreator", typeof(createSoundObj)).GetComponent<createSoundObj>().soundPrefab = SoundPrefab(b);
 			b.Go("ContrCreator", typeof(createGameContr)).GetComponent<createGameContr>().contrPrefab = ControllerPrefab(b);
 
-			var training = b.Panel("TrainingPanel", 0f, typeof(TrainerScript), typeof(BoxCollider));
+			b.Panel("TrainingPanel", 0f, typeof(TrainerScript), typeof(BoxCollider));
 			b.Go("TrainingPanel/Finger", typeof(FingerMover));
 
 			var cam = b.At("Main Camera", 0f, 1f, -10f);
@@ -199,10 +199,7 @@ namespace GameHost
 					"collider_hip_r", "collider_shin_r", "collider_hip_l", "collider_shin_l" })
 					b.C<BoxCollider>(root + "/" + c);
 				foreach (var point in new[] { "point_hat", "point_tie", "point_foot_left", "point_foot_right" })
-				{
 					stops.Add(b.Go(root + "/" + point));
-					b.Model(root + "/" + point);
-				}
 			}
 			up.models = Arr(3, i => b.Go("OurPlayer/" + models[i]));
 			up.stopObjs = stops.ToArray();
