@@ -10,8 +10,7 @@ public class FacebookTwitter : MonoBehaviour {
 
 	public int nomMessage;
 	public string[] messages;
-	public string shareUrl = "http://example.com/";
-	public string facebookShareUrl = "https://www.facebook.com/sharer/sharer.php?u=";
+	public string facebookShareUrl = "https://www.facebook.com/sharer/sharer.php?quote=";
 	public string twitterShareUrl = "https://twitter.com/intent/tweet?text=";
 
 	void Awake () {
@@ -21,11 +20,11 @@ public class FacebookTwitter : MonoBehaviour {
 
 	public void sendMessageToFacebook()
 	{
-		Application.OpenURL(facebookShareUrl + System.Uri.EscapeDataString(shareUrl) + "&quote=" + System.Uri.EscapeDataString(messages[nomMessage]));
+		Application.OpenURL(facebookShareUrl + System.Uri.EscapeDataString(messages[nomMessage]));
 	}
 
 	public void sendMessageToTwitter()
 	{
-		Application.OpenURL(twitterShareUrl + System.Uri.EscapeDataString(messages[nomMessage] + " " + shareUrl));
+		Application.OpenURL(twitterShareUrl + System.Uri.EscapeDataString(messages[nomMessage]));
 	}
 }

@@ -17,8 +17,6 @@ public class TrainerScript : MonoBehaviour {
 		thisScr = this;
 		panel = GetComponent<UIPanel>();
 		finger = GetComponentInChildren<FingerMover>();
-		if (!training)
-			panel.alpha = 0;
 	}
 
 	public void InitTrainig()
