@@ -35,6 +35,8 @@ namespace Game.Tests
 			Assert.Equal("1", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
 			Assert.True(play.Shows("panel TrainingPanel 1"));
 			Assert.Equal("True", play.Get("TrainingPanel/Finger", "FingerMover.moving"));
+			// The finger pulses: its scale swings while it moves.
+			Assert.NotEqual(play.Get("TrainingPanel/Finger", "Transform.localScale"), play.Do("frames 5", "get TrainingPanel/Finger Transform.localScale").Trim());
 			play.Do("click TrainingPanel");
 			Assert.False(play.Shows("TrainingPanel"));
 			Assert.Equal("False", play.Get("TrainingPanel/Finger", "FingerMover.moving"));
