@@ -50,7 +50,7 @@ namespace GameHost
 			rc.rocketBoy = boy;
 			// The coin's trigger is its child named CoinPrefab, which coinIntersect looks for.
 			rc.coinsPrefabs = Arr(2, i => b.Prefab("Coin" + i));
-			for (int i = 0; i < 2; i++) b.C<BoxCollider>("#prefab/Coin" + i + "/CoinPrefab").isTrigger = true;
+			for (int i = 0; i < 2; i++) b.C<BoxCollider>("#prefab/Coin" + i + "/CoinPrefab");
 			rc.addSpeedForTouch = 10;
 			rc.startSpeed = 10;
 			rc.addSpeedForCoin = 5;

@@ -52,7 +52,7 @@ public class iTween : MonoBehaviour
 		var tw = Launch(target, true, Hash("time", time));
 		tw.relative = true;
 		tw.by = amount * 360f;
-		tw.ease = "easeInOutExpo";
+		tw.ease = "linear";
 	}
 
 	public static void Stop(GameObject target)

@@ -12,18 +12,16 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool useGravity = true, isKinematic, freezeRotation;
-		public float mass = 1f;
+		public bool useGravity = true, freezeRotation;
 		public RigidbodyConstraints constraints;
 
-		/// <summary>A force over one physics step changes the velocity by force / mass * step.</summary>
-		public void AddForce(Vector3 force) { velocity = velocity + force * (Time.fixedDeltaTime / mass); }
+		/// <summary>A force over one physics step changes the velocity by force * step (a body of mass 1).</summary>
+		public void AddForce(Vector3 force) { velocity = velocity + force * Time.fixedDeltaTime; }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 		public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force); }
 
 		internal void Integrate(float dt)
 		{
-			if (isKinematic) return;
 			if (useGravity) velocity = velocity + new Vector3(0, -9.81f, 0) * dt;
 			var step = velocity * dt;
 			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) step.x = 0;
@@ -35,7 +33,6 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool isTrigger;
 		public Rigidbody attachedRigidbody { get { return gameObject.rigidbody; } }
 
 		/// <summary>World bounds: the box around the object's position, scaled like it.</summary>

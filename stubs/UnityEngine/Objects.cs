@@ -53,13 +53,6 @@ namespace UnityEngine
 				if (copy.activeInHierarchy) copy.WakeComponents();
 				return copy;
 			}
-			if (original is Texture2D tex)
-			{
-				var t = new Texture2D(tex.width, tex.height);
-				t.SetPixels(tex.GetPixels());
-				t.name = tex.name;
-				return t;
-			}
 			throw new NotSupportedException("Instantiate " + original);
 		}
 	}
@@ -223,7 +216,7 @@ namespace UnityEngine
 			for (var t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (!engineType && !f.IsPublic) continue;
 					if (f.IsNotSerialized || f.IsInitOnly) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
@@ -251,13 +244,9 @@ namespace UnityEngine
 		}
 	}
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
-
 	public class Component : Object
 	{
-		internal GameObject gameObjectRef;
-		public GameObject gameObject { get { return gameObjectRef; } internal set { gameObjectRef = value; } }
+		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
