@@ -55,13 +55,12 @@ namespace UnityEngine
 		public Color GetPixel(int x, int y) { return pixels[Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1)]; }
 		public void Apply() { }
 
-		/// <summary>Copies from RenderTexture.active into this texture at (x, y).</summary>
+		/// <summary>Copies what was rendered into this texture at (x, y): nothing is rendered, so the block turns black.</summary>
 		public void ReadPixels(Rect source, int destX, int destY)
 		{
-			var rt = RenderTexture.active;
 			for (int j = 0; j < (int)source.height; j++)
 				for (int i = 0; i < (int)source.width; i++)
-					SetPixel(destX + i, destY + j, rt == null ? new Color(0, 0, 0, 1) : rt.Pixel((int)source.x + i, (int)source.y + j));
+					SetPixel(destX + i, destY + j, new Color(0, 0, 0, 1));
 		}
 
 		public byte[] EncodeToPNG()
@@ -96,12 +95,11 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>What a camera would render into: a blank picture of its size.</summary>
+	/// <summary>What a camera would render into: only its size is kept.</summary>
 	public class RenderTexture : Texture
 	{
 		public static RenderTexture active;
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-		internal Color Pixel(int x, int y) { return new Color(0, 0, 0, 1); }
 	}
 
 	public class GUIStyleState { public Texture2D background; }
