@@ -103,10 +103,6 @@ namespace GameHost
 			b.Panel("TrainingPanel", 0f, typeof(TrainerScript), typeof(BoxCollider));
 			b.Go("TrainingPanel/Finger", typeof(FingerMover));
 
-			var cam = b.At("Main Camera", 0f, 1f, -10f);
-			cam.tag = "MainCamera";
-			b.C<Camera>("Main Camera").targetTexture = new RenderTexture(100, 100, 24);
-			b.C<enderCamera>("Main Camera").timeMoveCamera = 1f;
 			b.At("lookTarget", 0f, 1f, -10f);
 
 			// The GUI controller and the scripts that share its object.
@@ -118,6 +114,12 @@ namespace GameHost
 			gc.playr = b.Go("OurPlayer");
 			b.Go("ToiletDoor", typeof(Animation), typeof(doorScript));
 			b.C<upravleniePlayer>("OurPlayer").toiletDoor = b.C<doorScript>("ToiletDoor");
+			// Starts run in creation order, as the game's script order has them: GUIcontroller restores
+			// the room, the pet goes to it, then the camera takes the pet's x.
+			var cam = b.At("Main Camera", 0f, 1f, -10f);
+			cam.tag = "MainCamera";
+			b.C<Camera>("Main Camera").targetTexture = new RenderTexture(100, 100, 24);
+			b.C<enderCamera>("Main Camera").timeMoveCamera = 1f;
 
 			Food(b, gui.GetComponent<foodController>());
 

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The talking pet: while speechActive is set it records from the microphone (at most
 /// maxRecordTime seconds); when it is cleared it plays the recording back, then resumes the
-/// background music.
+/// background music. Meanwhile the pet's idle time stands still (isSpeach).
 /// </summary>
 public class AudioGrab : MonoBehaviour {
 
@@ -26,6 +26,7 @@ public class AudioGrab : MonoBehaviour {
 			recordStart = Time.time;
 			source.clip = Microphone.Start(null, false, maxRecordTime, frequency);
 			playerProperties.myProp.isRecord = true;
+			playerProperties.myProp.isSpeach = true;
 		}
 		else if (!speechActive && isRecording)
 		{
@@ -42,6 +43,7 @@ public class AudioGrab : MonoBehaviour {
 		{
 			source.Stop();
 			playerProperties.myProp.isPlay = false;
+			playerProperties.myProp.isSpeach = false;
 			audioSettings.thisScript.backgroundSource.Play();
 		}
 	}

@@ -793,13 +793,12 @@ public class GUIcontroller : MonoBehaviour {
 
 	#region [Пользовательские сообщения]
 	/// <summary>
-	/// pressCount is reset each time the warning opens. The 21000 layer is removed again by
+	/// The 21000 layer is removed again by
 	/// NoBtnClicked or YesBtnClicked, and Yes goes on into the shop (+1000).
 	/// </summary>
 	public void ShowWarningMsg()
 	{
 		openWarFond = true;
-		pressCount = 0;
 		curentRoom += 21000;
 	}
 	#endregion [Пользовательские сообщения]

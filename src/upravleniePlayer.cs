@@ -45,6 +45,8 @@ public class upravleniePlayer : MonoBehaviour {
 	}
 
 	void Start () {
+		// GUIcontroller.Start has set the restored room: the rooms stand 4.2 apart from room 1's place.
+		transform.position = new Vector3(transform.position.x + nomKom * 4.2f, transform.position.y, transform.position.z);
 		myAnimator.SetBool("sleep", playerProperties.myProp.isSleeping);
 		vzroslenie();
 		DirtInit();

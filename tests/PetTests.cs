@@ -94,8 +94,16 @@ namespace Game.Tests
 			play.Do("wait 1.2");
 			Assert.False(Play.Pet.isPlay);
 			Assert.True(play.Shows("sound music"));
+			// Recording stops by itself after 20 s. Talking holds the idle time: no desire bubble
+			// while the pet records and plays back; after that idle time counts again.
 			play.Do("press labelsPanel/SpeechOffBtn", "wait 20.1");
 			Assert.False(Play.Pet.isRecord);
+			play.Do("wait 19.5");
+			Assert.True(Play.Pet.isPlay);
+			Assert.False(play.Shows("CloudCollection"));
+			play.Do("wait 1");
+			Assert.False(Play.Pet.isPlay);
+			Assert.True(Play.Pet.timeBezdeistv > 0);
 		}
 
 		[Fact]

@@ -28,6 +28,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void LaterStartPutsPetAndCameraInTheRestoredRoom()
+		{
+			var play = Play.InRoom(3);
+			play.Restart();
+			play.Do("frames 2");
+			Assert.True(play.Shows("panel Kitchen 1"));
+			Assert.Equal("(8.4, 0.0, 0.0)", play.Get("OurPlayer", "Transform.position"));
+			Assert.Equal("(8.4, 1.0, -10.0)", play.Get("Main Camera", "Transform.position"));
+			play.Do(Left, "wait 1.1");
+			Assert.Equal("(4.2, 0.0, 0.0)", play.Get("OurPlayer", "Transform.position"));
+			Assert.Equal("(4.2, 1.0, -10.0)", play.Get("Main Camera", "Transform.position"));
+		}
+
+		[Fact]
 		public void TrainingBlocksSwipesUntilItsPanelIsClicked()
 		{
 			var play = new Play();
@@ -100,11 +114,18 @@ namespace Game.Tests
 			Assert.Equal(85, Play.Pet.kolMonet);
 			play.Do("wait 2.1", "press Food/Down/MPanel/ButtonBox/Grid/Food0Btn", "release Food/Down/MPanel/ButtonBox/Grid/Food0Btn");
 			Assert.Equal(80, Play.Pet.kolMonet);
-			play.Do(Close, "click Kitchen/DrinkBtn", "frames 3", "press Drink/Down/MPanel/ButtonBox/Grid/Drink0Btn", "frames 20");
-			Assert.Equal(80, Play.Pet.kolMonet);
+			// A tap as a finger makes it; No closes the warning, Yes goes on to the coin shop.
+			string tap = "Drink/Down/MPanel/ButtonBox/Grid/Drink5Btn";
+			play.Do(Close, "click Kitchen/DrinkBtn", "frames 3", "press " + tap, "release " + tap, "click " + tap, "frames 20");
 			Assert.True(play.Shows("panel WarningPanel 1"));
 			play.Do("click WarningPanel/NoBtn", "frames 25");
 			Assert.False(play.Shows("WarningPanel"));
+			Assert.Equal(80, Play.Pet.kolMonet);
+			Assert.Equal("23", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
+			play.Do("press " + tap, "release " + tap, "click " + tap, "frames 20", "click WarningPanel/YesBtn", "frames 25");
+			Assert.True(play.Shows("panel magazinPanel 1"));
+			play.Do(Close, "frames 25", Close, "frames 25");
+			Assert.Equal("3", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
 		}
 
 		[Fact]

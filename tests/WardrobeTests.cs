@@ -79,6 +79,7 @@ namespace Game.Tests
 			// Back from the skin editor the wardrobe is open again, the new skin in the bought cell.
 			play.Do("frames 25");
 			Assert.True(play.Shows("panel Wardrobe 1"));
+			Assert.Equal("(4.2, 0.0, 0.0)", play.Get("OurPlayer", "Transform.position"));
 			play.Do("click " + Grid + "BaaaKey15", "frames 1", "click Wardrobe/Down/EditBtn", "frames 1");
 			Assert.Equal("SkinEditor", Application.loadedLevelName);
 			Assert.Equal(2, Load.LoadInt("SM_action"));
