@@ -77,7 +77,6 @@ namespace GameHost
 				b.C<BoxCollider>("#prefab/Ball" + i + "/Shape");
 				return ball;
 			});
-			gc.ballPrefabs[6].GetComponent<Properties>().bonus = true;
 		}
 
 		static void PuzzleWinx(Builder b)

@@ -848,23 +848,24 @@ public class GameController : MonoBehaviour {
 		Save.SaveInt(settings.keyKolCoins, playerProperties.myProp.kolMonet);
 		settings.updateKeychainCoins();
 		playerProperties.myProp.radost+=radostSumm;
+		coinsSumm=0;radostSumm=0; // paid once: a later exit pays only what is earned after it
 	}
 	
 	void vklTimeOut() {
-		saveCoins();
 		CancelInvoke("counterBonusStar");
 		labResult.text="Time is up!";
 		otobrMaxScore ();
+		saveCoins();
 		resultPanel.alpha = 1;
 		animateBalls();
 		deleteBalls();
 	}
 	
 	void vklGameOver() {
-		saveCoins();
 		CancelInvoke("counterBonusStar");
 		labResult.text="No more moves";
 		otobrMaxScore ();
+		saveCoins();
 		resultPanel.alpha = 1;
 		animateBalls();
 		deleteBalls();

@@ -14,7 +14,7 @@ public class exitMiniGame : MonoBehaviour {
 
 	void OnClick()
 	{
-		// Saves the current scene's rewards before leaving; other scenes save nothing here.
+		// Pays the current scene's rewards not yet paid before leaving; other scenes save nothing here.
 		if (Application.loadedLevelName=="PuzzleScene")
 		{
 			GameController.thisScr.saveCoins();

@@ -200,11 +200,14 @@ public class fallingBallController : MonoBehaviour {
 
 	public void saveNagradi() {
 		
-		// Coins are written to storage; radost is only added in memory here.
+		// Coins are written to storage; radost is only added in memory here. What is paid is
+		// cleared, so a later exit pays only what is earned after it.
 		playerProperties.myProp.kolMonet+=coinsSumm;
 		Save.SaveInt(settings.keyKolCoins, playerProperties.myProp.kolMonet);
 		settings.updateKeychainCoins();
 		playerProperties.myProp.radost+=radostSumm;
+		coinsSumm=0;
+		radostSumm=0;
 	}
 	
 	private void destroyBalls(){

@@ -334,6 +334,9 @@ public class winxController : MonoBehaviour {
 		settings.updateKeychainCoins();
 		
 		playerProperties.myProp.radost += radostSumm;
+		// Paid once: a later exit or restart starts from 0.
+		coinsSumm = 0;
+		radostSumm = 0;
 	}
 
 	/// <summary>
@@ -344,9 +347,6 @@ public class winxController : MonoBehaviour {
 	{
 		labResult.text = "Game over!!!";
 		
-		// сохраняем монетки
-		saveNagradi();
-		
 		// записываем время
 		if ( Load.LoadFloat (settings.keyMinTimePuzzle + winxLevel) < 1 )
 		{
@@ -354,6 +354,8 @@ public class winxController : MonoBehaviour {
 		}
 		
 		zapolnitResults();
+		// сохраняем монетки
+		saveNagradi();
 		isEndGame = true;
 		showResult();
 		

@@ -101,18 +101,24 @@ namespace Game.Tests
 			Assert.Equal(0f, GameObject.Find("RocketBoy").transform.position.y);
 		}
 
-		[Fact]
-		public void WinxTilesTurnByClicksAndAllUprightWinsTheLevel()
+		/// <summary>Clicks every winx tile until it stands upright; returns how many tiles there are.</summary>
+		static int TurnWinxTilesUpright(Play play)
 		{
-			var play = InScene("puzzleWinx");
-			play.Do("frames 5");
 			var cells = UnityEngine.Engine.SceneObjects.Where(go => go.activeInHierarchy && go.tag == "cellTag").ToList();
-			Assert.Equal(12, cells.Count);
 			foreach (var cell in cells)
 			{
 				int turns = Mathf.RoundToInt(cell.transform.Find("Texture").localEulerAngles.z / 90f);
 				for (int i = 0; i < turns; i++) play.Do("click AnchorCenter/" + cell.name + "/Button");
 			}
+			return cells.Count;
+		}
+
+		[Fact]
+		public void WinxTilesTurnByClicksAndAllUprightWinsTheLevel()
+		{
+			var play = InScene("puzzleWinx");
+			play.Do("frames 5");
+			Assert.Equal(12, TurnWinxTilesUpright(play));
 			Assert.Equal("You win!!!", Label("labResult"));
 			Assert.True(Load.LoadFloat(settings.keyMinTimePuzzle + 0) > 0f);
 			play.Do("wait 1.1");
@@ -121,26 +127,34 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void WinxTimeOutShowsTheResultAndPays()
+		public void WinxTimeOutShowsTheResultAndPaysTheLevelsWonOnce()
 		{
 			var play = InScene("puzzleWinx");
-			play.Do("wait 60");
+			play.Do("frames 5");
+			TurnWinxTilesUpright(play);
+			play.Do("wait 1.1", "wait 50");
 			Assert.Equal("Game over!!!", Label("labResult"));
+			Assert.True(play.Shows("label resultPanel/labYourRew: Your reward: 20 coins"));
 			Assert.True(play.Shows("panel resultPanel 1"));
+			Assert.Equal(120, Play.Pet.kolMonet);
 			play.Do("click resultPanel/RestartBtn", "frames 5");
 			Assert.False(play.Shows("resultPanel"));
+			play.Do("click ExitBtn", "frames 1");
+			Assert.Equal(120, Play.Pet.kolMonet);
 		}
 
 		[Fact]
-		public void FallingBallHitsCostLivesAndTheThirdEndsTheGame()
+		public void FallingBallHitsCostLivesAndTheThirdEndsTheGameAndPaysOnce()
 		{
 			var play = InScene("falling_ball");
 			play.Do("wait 4.2");
 			Assert.Equal(string.Empty, Label("labOtschet"));
 			play.Do("tilt 10", "frames 20", "tilt 0");
 			Assert.Equal(1.9f, GameObject.Find("Player").transform.position.x, 3);
-			play.Do("wait 2");
+			// Past the first level's 20 s its reward is earned.
+			play.Do("wait 24");
 			Assert.True(int.Parse(Label("labScore").Substring(7)) > 0);
+			Assert.Equal(1, fallingBallController.thisScr.curLevel);
 			play.Do("trigger enter Player FallingBall(Clone)");
 			Assert.Null(GameObject.Find("life2"));
 			Until(play, "labOtschet", "Try again");
@@ -148,19 +162,24 @@ namespace Game.Tests
 			Until(play, "labOtschet", "Last live");
 			play.Do("wait 1.5", "trigger enter Player FallingBall(Clone)", "frames 2");
 			Assert.True(play.Shows("panel resultPanel 1"));
+			Assert.True(play.Shows("label resultPanel/labYourRew: Your reward: 10 coins"));
+			Assert.Equal(110, Play.Pet.kolMonet);
 			Assert.Empty(GameObject.FindGameObjectsWithTag("fallingBall"));
-			play.Do("click resultPanel/RestartBtn", "frames 2");
-			Assert.NotNull(GameObject.Find("life2"));
-			Assert.False(fallingBallController.thisScr.isGameOver);
+			play.Do("click ExitBtn", "frames 1");
+			Assert.Equal(110, Play.Pet.kolMonet);
 		}
 
 		[Fact]
-		public void FallingBallLevelTimeCompletesALevel()
+		public void FallingBallLevelTimeCompletesALevelAndRestartStartsOver()
 		{
 			var play = InScene("falling_ball");
 			play.Do("wait 26");
 			Assert.Equal(1, fallingBallController.thisScr.curLevel);
-			play.Do("click ExitBtn", "frames 1");
+			play.Do("wait 2", "trigger enter Player FallingBall(Clone)", "click resultPanel/RestartBtn", "frames 2");
+			Assert.NotNull(GameObject.Find("life2"));
+			Assert.Equal(0, fallingBallController.thisScr.curLevel);
+			// Exit mid-game pays the levels completed since.
+			play.Do("wait 26", "click ExitBtn", "frames 1");
 			Assert.Equal(110, Play.Pet.kolMonet);
 		}
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -20,32 +21,29 @@ namespace Game.Tests
 
 		static int Type(GameObject ball) { return ball.name[4] - '0'; }
 
-		/// <summary>A cell of a line of three, or (-1, -1).</summary>
-		static (int r, int c) Line(int[,] t)
-		{
-			for (int i = 0; i < 6; i++)
-				for (int j = 0; j < 4; j++)
-				{
-					if (t[i, j] == t[i, j + 1] && t[i, j] == t[i, j + 2]) return (i, j);
-					if (t[j, i] == t[j + 1, i] && t[j, i] == t[j + 2, i]) return (j, i);
-				}
-			return (-1, -1);
-		}
-
-		/// <summary>A row and a slide to the right that make three in a line, and the ball that lands on that line.</summary>
-		static (int row, int by, GameObject inLine) FindSlide(GameObject[,] board)
+		/// <summary>A row and a slide to the right that make three in a line (one that holds the ball
+		/// through, if given), and the board as the slide leaves it.</summary>
+		static (int row, int by, GameObject[,] after) FindSlide(GameObject[,] board, GameObject through = null)
 		{
 			for (int r = 0; r < 6; r++)
 				for (int k = 1; k < 6; k++)
 				{
-					var t = new int[6, 6];
+					var m = (GameObject[,])board.Clone();
+					for (int j = 0; j < 6; j++) m[r, (j + k) % 6] = board[r, j];
 					for (int i = 0; i < 6; i++)
-						for (int j = 0; j < 6; j++) t[i, j] = Type(board[i, j]);
-					for (int j = 0; j < 6; j++) t[r, (j + k) % 6] = Type(board[r, j]);
-					var (lr, lc) = Line(t);
-					if (lr >= 0) return (r, k, lr == r ? board[r, (lc - k + 6) % 6] : board[lr, lc]);
+						for (int j = 0; j < 4; j++)
+							foreach (var line in new[] { new[] { m[i, j], m[i, j + 1], m[i, j + 2] }, new[] { m[j, i], m[j + 1, i], m[j + 2, i] } })
+								if (Type(line[0]) == Type(line[1]) && Type(line[0]) == Type(line[2]) && (through == null || line.Contains(through)))
+									return (r, k, m);
 				}
 			return (-1, 0, null);
+		}
+
+		static void Slide(Play play, GameObject[,] board, int row, int by, string then)
+		{
+			var start = Camera.main.WorldToScreenPoint(board[row, 0].transform.position);
+			play.Do("touch began " + start.x + " " + start.y, "frames 1",
+				"touch moved " + (start.x + by * 76.8f) + " " + start.y, "touch ended " + (start.x + by * 76.8f) + " " + start.y, then);
 		}
 
 		static Play Settled(int seed)
@@ -66,28 +64,38 @@ namespace Game.Tests
 			Assert.True(row >= 0);
 			float before = GameController.thisScr.score;
 			GameController.thisScr.levelScore = before + 1;
-			var start = Camera.main.WorldToScreenPoint(board[row, 0].transform.position);
-			play.Do("touch began " + start.x + " " + start.y, "frames 1",
-				"touch moved " + (start.x + by * 76.8f) + " " + start.y, "touch ended " + (start.x + by * 76.8f) + " " + start.y, "wait 1");
+			Slide(play, board, row, by, "wait 1");
 			Assert.True(GameController.thisScr.score > before);
+			GameController.thisScr.levelScore = 100;
 			play.Do("wait 4");
 			Assert.Equal(1, GameController.thisScr.puzzleLevel);
+			// The won level's reward is paid at the next level's time-out, and not again on exit.
+			play.Do("wait 50");
+			Assert.True(play.Shows("label resultPanel/labYourRew: Your reward: 20 coins"));
+			Assert.Equal(120, Play.Pet.kolMonet);
 			play.Do("click ExitBtn", "frames 1");
 			Assert.Equal(120, Play.Pet.kolMonet);
 		}
 
 		[Fact]
-		public void BonusBallInALineClearsItsNeighboursToo()
+		public void BonusBallComesByTheTimerAndInALineClearsItsNeighbours()
 		{
-			var play = Settled(3);
+			var play = Settled(2);
 			var board = Board();
-			var (row, by, bonus) = FindSlide(board);
-			bonus.GetComponent<Properties>().bonus = true;
-			var start = Camera.main.WorldToScreenPoint(board[row, 0].transform.position);
-			play.Do("touch began " + start.x + " " + start.y, "frames 1",
-				"touch moved " + (start.x + by * 76.8f) + " " + start.y, "touch ended " + (start.x + by * 76.8f) + " " + start.y, "wait 0.5");
+			Assert.DoesNotContain(board.Cast<GameObject>(), b => b.GetComponent<Properties>().bonus);
+			play.Do("wait 20");
+			var bonus = board.Cast<GameObject>().Single(b => b.GetComponent<Properties>().bonus);
+			var (row, by, after) = FindSlide(board, bonus);
+			Assert.True(row >= 0);
+			float before = GameController.thisScr.score;
+			int at = Array.IndexOf(after.Cast<GameObject>().ToArray(), bonus), r = at / 6, c = at % 6;
+			Slide(play, board, row, by, "wait 0.5");
 			// A line clears its own colour only; the bonus takes the balls round it, whatever their colour.
-			Assert.Contains(board.Cast<GameObject>(), b => b == null && b.name[4] != bonus.name[4]);
+			for (int i = Math.Max(r - 1, 0); i <= Math.Min(r + 1, 5); i++)
+				for (int j = Math.Max(c - 1, 0); j <= Math.Min(c + 1, 5); j++)
+					Assert.True(after[i, j] == null);
+			// Scored as one group of at least nine balls.
+			Assert.True(GameController.thisScr.score >= before + 40);
 		}
 
 		[Fact]
