@@ -190,6 +190,7 @@ namespace GameHost
 			var pet = b.Go("OurPlayer", typeof(Animator), typeof(upravleniePlayer), typeof(mySmoothLookAt));
 			var up = pet.GetComponent<upravleniePlayer>();
 			up.myAnimator = pet.GetComponent<Animator>();
+			up.myAnimator.state = "idle2"; // the animation asset's first state
 			string[] models = { "Ender_small", "Ender_middle", "Ender_big" }, heads = { "Head", "Head 1", "Head 2" };
 			var stops = new List<GameObject>();
 			for (int m = 0; m < 3; m++)

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Sharing: opens the network's share page with the message numbered nomMessage. Kept across
-/// scenes.
+/// Sharing: opens the network's share page with the message numbered nomMessage. It sits on the
+/// game's controller object, which playerProperties keeps across scenes.
 /// </summary>
 public class FacebookTwitter : MonoBehaviour {
 
@@ -15,7 +15,6 @@ public class FacebookTwitter : MonoBehaviour {
 
 	void Awake () {
 		thisObj = this;
-		DontDestroyOnLoad(gameObject);
 	}
 
 	public void sendMessageToFacebook()

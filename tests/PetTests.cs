@@ -57,9 +57,12 @@ namespace Game.Tests
 		public void IdlePetShowsItsLowestNeedAndAnActionHidesIt()
 		{
 			var play = Play.InRoom(1);
+			Play.Pet.radost = 50f;
+			Play.Pet.sitost = 35f;
+			Play.Pet.tonus = 40f;
 			play.Do("wait 15.5");
-			// Joy, fullness and energy are all at 20%, cleanliness at 70%: joy wants a game.
-			Assert.True(play.Shows("sprite CloudCollection/Desire: cloud_icon_2"));
+			// Joy 50%, fullness 35%, energy 40%, cleanliness 70%: the pet wants food.
+			Assert.True(play.Shows("sprite CloudCollection/Desire: cloud_icon_3"));
 			Assert.True(play.Shows("sprite CloudCollection/Cloud_3: cloud_3"));
 			play.Do("click labelsPanel/CoinBtn", "wait 1");
 			Assert.False(play.Shows("CloudCollection"));
@@ -131,10 +134,14 @@ namespace Game.Tests
 		public void OneSoundObjectAndControllerLiveAcrossScenes()
 		{
 			var play = Play.InRoom(1);
+			var sound = GameObject.FindGameObjectWithTag("soundTag");
+			var controller = GameObject.FindGameObjectWithTag("tagNotDestrContr");
 			play.Do("load MemoryGame", "frames 2", "click ExitBtn", "frames 2");
 			Assert.Equal("Room", Application.loadedLevelName);
-			Assert.Single(GameObject.FindGameObjectsWithTag("soundTag"));
-			Assert.Single(GameObject.FindGameObjectsWithTag("tagNotDestrContr"));
+			// The very objects made at the start, the music playing on.
+			Assert.Same(sound, Assert.Single(GameObject.FindGameObjectsWithTag("soundTag")));
+			Assert.Same(controller, Assert.Single(GameObject.FindGameObjectsWithTag("tagNotDestrContr")));
+			Assert.True(play.Shows("sound music"));
 			play.Do("click GameRoom/GameBtn", "frames 1");
 			Assert.True(play.Shows("sound button"));
 		}

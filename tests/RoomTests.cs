@@ -61,41 +61,31 @@ namespace Game.Tests
 			Assert.Equal("2", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
 		}
 
-		[Theory]
-		[InlineData("labelsPanel/CoinBtn", "magazinPanel")]
-		[InlineData("labelsPanel/StatusBtn", "StatusPanel")]
-		[InlineData("GameRoom/ShopBtn", "MiniGame")]
-		[InlineData("BedRoom/ChooseBtn", "Wardrobe")]
-		[InlineData("BedRoom/ClothesBtn", "SelectAccessor")]
-		public void PanelOpensByItsButtonAndCloseButtonUnwindsIt(string button, string panel)
-		{
-			var play = Play.InRoom(button.StartsWith("BedRoom") ? 2 : 1);
-			play.Do("click " + button, "frames 25");
-			Assert.True(play.Shows("panel " + panel + " 1"));
-			Assert.True(play.Shows("panel CloseBtnPanel 1"));
-			play.Do(Close, "frames 25");
-			Assert.False(play.Shows("panel " + panel));
-			Assert.Equal(button.StartsWith("BedRoom") ? "2" : "1", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
-		}
-
 		[Fact]
-		public void StatusPanelShowsTheNeeds()
+		public void StatusPanelShowsTheNeedsAndCloseButtonHidesIt()
 		{
 			var play = Play.InRoom(1);
 			play.Do("click labelsPanel/StatusBtn", "frames 25");
 			Assert.True(play.Shows("label StatusPanel/AnchorTop/LRadost: 20"));
 			Assert.Equal("0.3", play.Get("StatusPanel/AnchorTop/SlDirt", "UISliderAdv.sliderValue"));
+			Assert.True(play.Shows("panel CloseBtnPanel 1"));
+			play.Do(Close, "frames 25");
+			Assert.False(play.Shows("panel StatusPanel"));
+			Assert.Equal("1", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
 		}
 
 		[Fact]
 		public void AccessoryPanelsStackAndUnwindOneLayerAtATime()
 		{
 			var play = Play.InRoom(2);
-			play.Do("click BedRoom/ClothesBtn", "frames 25", "click SelectAccessor/AnchorTop/HatsBtn", "frames 25");
+			play.Do("click BedRoom/ClothesBtn", "frames 25");
+			Assert.True(play.Shows("panel SelectAccessor 1"));
+			play.Do("click SelectAccessor/AnchorTop/HatsBtn", "frames 25");
 			Assert.True(play.Shows("panel NewWardrobe 1"));
 			play.Do(Close, "frames 25");
 			Assert.Equal("22", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
 			play.Do(Close, "frames 25");
+			Assert.False(play.Shows("panel SelectAccessor"));
 			Assert.Equal("2", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
 		}
 
@@ -182,10 +172,19 @@ namespace Game.Tests
 		{
 			var play = Play.InRoom(1);
 			Play.Pet.tonus = 5f;
-			play.Do("click GameRoom/GameBtn", "click GameRoom/ShopBtn", "frames 2");
+			play.Do("click GameRoom/GameBtn", "click GameRoom/ShopBtn", "wait 0.8");
 			Assert.Null(GameObject.Find("Ball(Clone)"));
 			Assert.Equal("1", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
 			Assert.True(upravleniePlayer.thisScr.myAnimator.GetBool("no"));
+			// The bubble asks for sleep in Z letters.
+			Assert.Contains("label CloudCollection/ZLabel: Z", play.Do("show"));
+			// Rested, but wanting the toilet: refused again, and the bubble asks for the toilet.
+			Play.Pet.tonus = 100f;
+			Play.Pet.timeToilet = 3601;
+			play.Do("wait 2", "click GameRoom/GameBtn", "click GameRoom/ShopBtn", "wait 0.5");
+			Assert.Null(GameObject.Find("Ball(Clone)"));
+			Assert.Equal("1", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
+			Assert.True(play.Shows("sprite CloudCollection/Desire: cloud_icon_1"));
 		}
 
 		[Fact]

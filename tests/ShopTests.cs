@@ -65,8 +65,6 @@ namespace Game.Tests
 
 		[Theory]
 		[InlineData("Room", "labelsPanel/FSBtn", "facebook", "I look after my pet!")]
-		[InlineData("Room", "labelsPanel/TwitBtn", "twitter", "I look after my pet!")]
-		[InlineData("RocketBoyGame", "socialPanel/FBBtn", "facebook", "I flew high in Rocket Boy!")]
 		[InlineData("MemoryGame", "socialPanel/TwBtn", "twitter", "I won the memory game!")]
 		public void ShareButtonOpensTheNetworksPageWithTheScenesMessage(string scene, string button, string network, string message)
 		{

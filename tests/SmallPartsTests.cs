@@ -73,10 +73,10 @@ namespace Game.Tests
 			play.Do("wait 2");
 			var pet = GameObject.Find("OurPlayer").transform;
 			var look = GameObject.Find("lookTarget").transform.position - pet.position;
-			Assert.Equal(System.Math.Atan2(look.x, look.z) * 180 / System.Math.PI + 360, pet.eulerAngles.y, 0);
+			Assert.Equal(System.Math.Atan2(look.x, look.z) * 180 / System.Math.PI + 360, pet.localEulerAngles.y, 0);
 			pet.rotation = Quaternion.identity;
 			play.Do("click BedRoom/SleepBtn", "wait 1");
-			Assert.Equal(0f, pet.eulerAngles.y, 1);
+			Assert.Equal(0f, pet.localEulerAngles.y, 1);
 		}
 
 		[Fact]

@@ -21,9 +21,8 @@ public class InvGameItem
 	public enum Quality { Broken, Cursed, Damaged, Worn, Sturdy, Polished, Improved, Crafted, Superior, Enchanted, Epic, Legendary }
 	public Quality quality = Quality.Sturdy;
 	public int itemLevel = 1;
-	readonly int id;
 	public InvBaseItem baseItem { get; private set; }
-	public InvGameItem(int id, InvBaseItem baseItem) { this.id = id; this.baseItem = baseItem; }
+	public InvGameItem(int id, InvBaseItem baseItem) { this.baseItem = baseItem; }
 	public string name { get { return baseItem == null ? null : quality + " " + baseItem.name; } }
 }
 

@@ -22,7 +22,6 @@ public class UISprite : UIWidget
 public class UILabel : UIWidget
 {
 	public string text = string.Empty;
-	public UIFont font;
 }
 
 public class UITexture : UIWidget
@@ -58,11 +57,10 @@ public class UISlider : MonoBehaviour
 	public float sliderValue;
 }
 
-/// <summary>Lays its children out in rows of maxPerLine (one row when 0), cellWidth by cellHeight apart.</summary>
+/// <summary>Lays its children out in one row, cellWidth apart.</summary>
 public class UIGrid : MonoBehaviour
 {
-	public int maxPerLine;
-	public float cellWidth = 200f, cellHeight = 200f;
+	public float cellWidth = 200f;
 	public bool repositionNow;
 
 	public void Reposition()
@@ -71,8 +69,7 @@ public class UIGrid : MonoBehaviour
 		foreach (Transform child in transform)
 		{
 			if (!child.gameObject.activeSelf) continue;
-			int x = maxPerLine > 0 ? i % maxPerLine : i, y = maxPerLine > 0 ? i / maxPerLine : 0;
-			child.localPosition = new Vector3(cellWidth * x, -cellHeight * y, child.localPosition.z);
+			child.localPosition = new Vector3(cellWidth * i, 0f, child.localPosition.z);
 			i++;
 		}
 	}

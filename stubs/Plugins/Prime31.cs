@@ -9,7 +9,7 @@ public static class EtceteraAndroid
 	public class Notification
 	{
 		public int id, secondsFromNow;
-		public string title, text;
+		public string text;
 	}
 
 	public static readonly List<Notification> Scheduled = new List<Notification>();
@@ -17,7 +17,7 @@ public static class EtceteraAndroid
 
 	public static int scheduleNotification(long secondsFromNow, string title, string subtitle, string tickerText, string extraData)
 	{
-		var n = new Notification { id = nextId++, secondsFromNow = (int)secondsFromNow, title = title, text = subtitle };
+		var n = new Notification { id = nextId++, secondsFromNow = (int)secondsFromNow, text = subtitle };
 		Scheduled.Add(n);
 		return n.id;
 	}

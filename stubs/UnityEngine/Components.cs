@@ -137,7 +137,7 @@ namespace UnityEngine
 	public class Animator : Component
 	{
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		public string state = "idle2";
+		public string state;
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name) { return bools.TryGetValue(name, out var v) && v; }
 		public void Play(string stateName) { state = stateName; }

@@ -64,7 +64,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -163,14 +162,14 @@ namespace UnityEngine
 		/// <summary>An active scene object by name, or by a path of names ending at it.</summary>
 		public static GameObject Find(string path)
 		{
-			var parts = path.Trim('/').Split('/');
+			var parts = path.Split('/');
 			foreach (var go in Engine.objects)
 			{
 				if (!go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;
 				var t = go.transform;
 				int i = parts.Length - 1;
 				while (i > 0 && t.parent != null && t.parent.name == parts[i - 1]) { t = t.parent; i--; }
-				if (i == 0 && (!path.StartsWith("/") || t.parent == null)) return go;
+				if (i == 0) return go;
 			}
 			return null;
 		}
@@ -252,12 +251,9 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
 
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Collider collider { get { return gameObject.collider; } }
@@ -285,7 +281,6 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, 0f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.CancelInvokes(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { Engine.AddRoutine(this, routine); return new Coroutine(); }
 	}
@@ -352,7 +347,6 @@ namespace UnityEngine
 			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
 		public Vector3 TransformPoint(Vector3 p)
