@@ -15,6 +15,8 @@ namespace GameHost
 	public class Host
 	{
 		public bool Quit;
+		/// <summary>As the phone does at a start, the scripts hear OnApplicationPause(false) after the first frame.</summary>
+		bool starting = true;
 		readonly StringBuilder output = new StringBuilder();
 		/// <summary>Triggers entered and not yet left: each gets OnTriggerStay every frame, as the engine's physics sends it.</summary>
 		readonly List<(GameObject obj, Collider other)> contacts = new List<(GameObject, Collider)>();
@@ -90,6 +92,7 @@ namespace GameHost
 			contacts.RemoveAll(c => c.obj == null || c.other == null);
 			foreach (var c in contacts.ToArray()) c.obj.SendMessage("OnTriggerStay", c.other);
 			Engine.Step();
+			if (starting) { starting = false; Engine.Broadcast("OnApplicationPause", false); }
 		}
 
 		/// <summary>The words from the second on: an object's path may hold spaces ("Main Camera").</summary>

@@ -89,9 +89,10 @@ public class CloudController : MonoBehaviour
 			}
 			else
 			{
-				// A request during grow or shrink wipes the bubble instantly next frame; isShowing
-				// stays false here, so a new bubble only appears if isShowing was already set.
+				// A request during grow or shrink wipes the bubble instantly next frame; a new bubble
+				// only appears if isShowing was already set, and a hide request stops the growing.
 				isCollaps = true;
+				isShowing = isShowing && desireIdent > 0;
 			}
 		}
 		else if (desireIdent > 0)

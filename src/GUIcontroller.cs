@@ -221,9 +221,9 @@ public class GUIcontroller : MonoBehaviour {
 		// plain room is shown.
 		if (!playerProperties.myProp.toSkinMaker)
 			{
-			playerProperties.myProp.toSkinMaker = false;
 				curentRoom = preSelectRoom;
 			}
+		playerProperties.myProp.toSkinMaker = false;
 
 		// nomKom is zero-based while rooms are numbered from 1.
 		playerControl.nomKom = preSelectRoom - 1;
@@ -466,7 +466,7 @@ public class GUIcontroller : MonoBehaviour {
             audioSettings.thisScript.stopAllSounds();
 			playerProperties.myProp.isMagazin = true;
 			if (openWarFond)
-				curentRoom -= 21000;
+				NoBtnClicked();
 			if (openPanelFond)
 				CloseBtnClicked ();
 			if ( curentRoom >= 20000 &  curentRoom < 21000)
@@ -639,7 +639,7 @@ public class GUIcontroller : MonoBehaviour {
 	public void StatusBtnClicked()
 	{
 		if (openWarFond)
-			curentRoom -= 21000;
+			NoBtnClicked();
 		if (openPanelFond)
 			CloseBtnClicked ();
 		if ( curentRoom >= 20000 &  curentRoom < 21000)
@@ -1146,9 +1146,8 @@ public class GUIcontroller : MonoBehaviour {
 
                         foreach (var item in childAnchor)
                         {
-                            // Type 2 also starts at +1 and adds 0.1, so the slide-in check
-                            // completes on its first step.
-                            item.relativeOffset = new Vector2(0, 1);
+                            // Type 2 starts below, at -1, and adds 0.1 per step.
+                            item.relativeOffset = new Vector2(0, -1);
                         }
                         targetPanel.alpha = 1;
                     }

@@ -414,7 +414,7 @@ public class GameController : MonoBehaviour {
 			// as cleared in its own group.
 			for(int i=0;i<6;i++) {
 				for(int j=0;j<6;j++) {
-					if(newStarArr[i,j,3]==1) {
+					if(newStarArr[i,j,3]!=0) {
 						GameObject ball = getBallByTag((int)newStarArr[i,j,1]);
 						Properties ttt = ball.GetComponent <Properties>();
 						if(ttt.bonus) {
@@ -424,7 +424,7 @@ public class GameController : MonoBehaviour {
 								for(int t=j-1;t<=j+1;t++) {
 									Debug.Log("d="+d+" t="+t);
 									if(d>=0&&d<6&&t>=0&&t<6) {
-										newStarArr[d,t,3]=1;
+										newStarArr[d,t,3]=newStarArr[i,j,3];
 										newStarArr[d,t,2]=typeZvezdy;
 									}
 								}
@@ -436,8 +436,8 @@ public class GameController : MonoBehaviour {
 			deleteAndMove();
 		} else {
 			// No match after a move: animate the row or column back to where it started and
-			// destroy the copies once they arrive. Input reopens at about 0.1 s per cell of
-			// distance, taken from the ball at index 11.
+			// destroy the copies once they arrive. Input reopens when they are gone, timed by the
+			// ball at index 11.
 			if(firstScan) {
 				if(isGoriz) {
 					for(int i=0;i<18;i++) {
@@ -445,7 +445,7 @@ public class GameController : MonoBehaviour {
 						float vremya=0.18f*Mathf.Abs (ball.transform.position.x-stars[touchRow,i,2]);
 						iTween.MoveTo(ball,iTween.Hash("position",new Vector3(stars[touchRow,i,2],stars[touchRow,i,3],0),"time",vremya,"delay",0,"easeType","easeOutExpo"));
 						if(i<6||i>=12) {Destroy(ball,vremya);}
-						if(i==11) {Invoke ("setIsMoveNo",0.1f*Mathf.Abs (ball.transform.position.x-stars[touchRow,i,2]));}
+						if(i==11) {Invoke ("setIsMoveNo",vremya);}
 					}
 				} else {
 					for(int i=0;i<18;i++) {
@@ -453,7 +453,7 @@ public class GameController : MonoBehaviour {
 						float vremya=0.18f*Mathf.Abs (ball.transform.position.y-stars[i,touchColl,3]);
 						iTween.MoveTo(ball,iTween.Hash("position",new Vector3(stars[i,touchColl,2],stars[i,touchColl,3],0),"time",vremya,"delay",0,"easeType","easeOutExpo"));
 						if(i<6||i>=12) {Destroy(ball,vremya);}
-						if(i==11) {Invoke ("setIsMoveNo",0.1f*Mathf.Abs (ball.transform.position.y-stars[i,touchColl,3]));}
+						if(i==11) {Invoke ("setIsMoveNo",vremya);}
 					}
 				}
 			} else {
@@ -730,23 +730,23 @@ public class GameController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Looks for a single slide that could make three in a row. Two adjacent balls or a gap pattern
-	/// only need that colour somewhere in the needed column (or row), because that line can be slid
-	/// to bring it in. The last two loops cover runs that wrap round the ends.
+	/// Looks for a single slide that could make three in a row. Two adjacent balls (in the column
+	/// on either side) or a gap pattern only need that colour somewhere in the needed column (or
+	/// row), because that line can be slid to bring it in. The last two loops cover runs that wrap round the ends.
 	/// </summary>
 	bool hodIs() {
 		for(int i=0;i<6;i++) {
-			for(int j=0;j<4;j++) {
+			for(int j=0;j<5;j++) {
 				if(newStarArr[i,j,0]==newStarArr[i,j+1,0]) {
-					if (provStolb(j+2,(int)newStarArr[i,j+1,0])) {return true;}
-				} else if(newStarArr[i,j,0]==newStarArr[i,j+2,0] && provStolb(j+1,(int)newStarArr[i,j+2,0])) {return true;}
+					if ((j<4 && provStolb(j+2,(int)newStarArr[i,j+1,0])) || (j>0 && provStolb(j-1,(int)newStarArr[i,j,0]))) {return true;}
+				} else if(j<4 && newStarArr[i,j,0]==newStarArr[i,j+2,0] && provStolb(j+1,(int)newStarArr[i,j+2,0])) {return true;}
 			}
 		}
 		for(int i=0;i<6;i++) {
-			for(int j=0;j<4;j++) {
+			for(int j=0;j<5;j++) {
 				if(newStarArr[j,i,0]==newStarArr[j+1,i,0]) {
-					if (provStroki(j+2,(int)newStarArr[j+1,i,0])) {return true;}
-				} else if(newStarArr[j,i,0]==newStarArr[j+2,i,0] && provStroki(j+1,(int)newStarArr[j+2,i,0])) {return true;}
+					if ((j<4 && provStroki(j+2,(int)newStarArr[j+1,i,0])) || (j>0 && provStroki(j-1,(int)newStarArr[j,i,0]))) {return true;}
+				} else if(j<4 && newStarArr[j,i,0]==newStarArr[j+2,i,0] && provStroki(j+1,(int)newStarArr[j+2,i,0])) {return true;}
 			}
 		}
 		for(int i=0;i<6;i++) {
@@ -853,6 +853,7 @@ public class GameController : MonoBehaviour {
 	
 	void vklTimeOut() {
 		CancelInvoke("counterBonusStar");
+		CancelInvoke("scanArrayAndResult");
 		labResult.text="Time is up!";
 		otobrMaxScore ();
 		saveCoins();
@@ -902,7 +903,7 @@ public class GameController : MonoBehaviour {
 		foreach (GameObject ball in array) {
 			Properties ttt = ball.GetComponent <Properties>();
 			// Removes the drag copies, which use tags of 100 and up.
-			if(ttt.myTag>100) {
+			if(ttt.myTag>=100) {
 				Destroy(ball);
 			}
 		}

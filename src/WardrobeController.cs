@@ -152,8 +152,6 @@ public class WardrobeController : MonoBehaviour
 			{
 				GUIcontroller.thisScript.SetTexturePreview(plaeyr, skinKey[selectedSkin].GetComponent<TextureObj>().texture, stopObjs);
 				playerProperties.myProp.skinName = skinKey[selectedSkin].GetComponent<TextureObj>().texture.name;
-				// Only built-in skins persist the chosen name here. A user skin changes skinName
-				// in memory only.
 				Save.SaveString(settings.skinName,playerProperties.myProp.skinName);
 				setBtn.isEnabled = false;
 				UpdateSkinsStatus();
@@ -164,6 +162,7 @@ public class WardrobeController : MonoBehaviour
 		{
 			GUIcontroller.thisScript.SetTexturePreview(plaeyr, skinKey[selectedSkin].GetComponent<TextureObj>().texture, stopObjs);
 			playerProperties.myProp.skinName = skinKey[selectedSkin].GetComponent<TextureObj>().texture.name;
+			Save.SaveString(settings.skinName,playerProperties.myProp.skinName);
 			setBtn.isEnabled = false;
 			UpdateSkinsStatus();
 			upravleniePlayer.thisScr.DirtInit();
@@ -504,6 +503,13 @@ public class WardrobeController : MonoBehaviour
 		for(int i = 0; i < count; i++)
 		{
 			skinKey.Add(CreateButton("B", "EMPTY", null));
+		}
+		// Bought cells go before the add-slot button, which stays at the grid's end.
+		Transform addSlot = grid.transform.FindChild("A");
+		if(addSlot != null)
+		{
+			addSlot.SetAsLastSibling();
+			grid.GetComponent<UIGrid>().Reposition();
 		}
 	}
 

@@ -127,8 +127,7 @@ public class brushController : MonoBehaviour {
 
 	void triggerStayPart(int partNumb)
 	{
-		// Never reset after Start, so once a slot reaches timeForClear, later dirt on that part is
-		// cleared on the next Update.
+		// Reset when the part is cleared, so new dirt needs timeForClear of brushing again.
 		timeBrushArray[partNumb] += Time.deltaTime;
 		isTriggerStay = true;
 	}
@@ -196,6 +195,7 @@ public class brushController : MonoBehaviour {
 				}
 				// Zeroing the dirt makes each dirtying pay out at most once.
 				playerProperties.myProp.dirtyArray[i] = 0;
+				timeBrushArray[i] = 0;
 			}
 		}
 	}

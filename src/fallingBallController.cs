@@ -192,6 +192,9 @@ public class fallingBallController : MonoBehaviour {
 	/// </summary>
 	private void gameOver(){
 		isGameOver=true;
+		// A level-end or try-again wait ends here, so Update starts neither after the game.
+		isMustNextLevel=false;
+		isMustTryAgain=false;
 		CancelInvoke("createNewBall");
 		showResultPanel();
 		destroyBalls();

@@ -254,6 +254,9 @@ public class memoryGameController : MonoBehaviour
 	private void gameOver()
 	{
 		isGameOver=true;
+		// A pair still waiting for its check is not counted after the end.
+		CancelInvoke("checkEqualFirst");
+		CancelInvoke("checkEqualSecond");
 		labEndGame.text="Game Over";
 		labMaxScore.text="max score: "+Load.LoadInt(settings.keyMaxScoreMemoryGame);
 		labYourRew.text="Your reward: 0 coins";

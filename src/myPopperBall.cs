@@ -290,6 +290,8 @@ public class myPopperBall : MonoBehaviour {
 
 			Debug.Log ("pasteLeft");
 
+			pasteBall(ballI, ballJ - 1);
+
 			return true;
 
 		} else
@@ -308,6 +310,8 @@ public class myPopperBall : MonoBehaviour {
 		if (myContr.balls [ballI, ballJ + 1, 0] == -1) {
 
 			Debug.Log ("pasteRight");
+
+			pasteBall(ballI, ballJ + 1);
 
 			return true;
 
@@ -328,6 +332,8 @@ public class myPopperBall : MonoBehaviour {
 
 			Debug.Log ("pasteTop");
 
+			pasteBall(ballI + 1, ballJ);
+
 			return true;
 
 		} else
@@ -342,7 +348,7 @@ public class myPopperBall : MonoBehaviour {
 			
 			return false;
 
-		// Unlike the other checks, a free cell here also places the ball.
+		// As in the other checks, a free cell here also places the ball.
 		if (myContr.balls [ballI - 1, ballJ, 0] == -1) {
 
 			Debug.Log ("pasteBottom");

@@ -59,6 +59,7 @@ public class playerProperties : MonoBehaviour
     public TrainerScript tranScript;
 	private bool isPorogRadosti, isPorogSitosti, isPorogTonusa;
     private DateTime maxDateTimeEnter;
+    private bool isPaused;
 
     private void fluryStart()
     {
@@ -217,9 +218,7 @@ public class playerProperties : MonoBehaviour
     {
 		if (!isWash)
         {
-			// Uses fixedDeltaTime inside Update, so all rates here advance by a fixed step per
-			// frame, not by real elapsed time.
-			timeDirty+= Time.fixedDeltaTime;
+			timeDirty+= Time.deltaTime;
 			if (timeDirty>=uvDirtyTime*60)
             {
 				// Whole dirt periods passed; for example with uvDirtyTime 5 min and 620 s
@@ -238,14 +237,14 @@ public class playerProperties : MonoBehaviour
 		}
 
         // Toilet time keeps counting in every state, including sleep and washing.
-        timeToilet+= Time.fixedDeltaTime;
+        timeToilet+= Time.deltaTime;
 		
 		// Idle time counts only when no activity, menu, training or sad/toilet state is active.
 		if (!isPlayingGame && !isSleeping && !isPlayingBall
 			&&!isSpeach&&!isMagazin&&!isMiniGames&&!isWardrobe&&!isWash&&!TrainerScript.thisScr.training&&!isVerySad && !isWantToilet
 		    && isIdle)
         {
-			timeBezdeistv+= Time.fixedDeltaTime;
+			timeBezdeistv+= Time.deltaTime;
 		}
 		
 		// радость =================================================================
@@ -283,14 +282,14 @@ public class playerProperties : MonoBehaviour
             {
 				// Growth is in points per minute; decay below is a percent of the level maximum
 				// per minute.
-				radost += uvRadostPtMin*Time.fixedDeltaTime/60.0f;
+				radost += uvRadostPtMin*Time.deltaTime/60.0f;
 			}
 		}
 		else
         {
 			// Joy does not decay in mini-games, and sleep uses its own rate.
 			if (radost > 0 && !isMiniGames)
-				radost-=(isSleeping?umRadostProcMinSleep:umRadostProcMin)*radostPtInLevArr[myLevel-1]/100.0f*Time.fixedDeltaTime/60.0f;
+				radost-=(isSleeping?umRadostProcMinSleep:umRadostProcMin)*radostPtInLevArr[myLevel-1]/100.0f*Time.deltaTime/60.0f;
 		}
 		// тонус =================================================================
 		if (tonus<0)
@@ -322,7 +321,7 @@ public class playerProperties : MonoBehaviour
         {
 			if(tonus<tonusPtInLevArr[myLevel-1]) 
 			{
-				tonus += uvTonusPtMin[myLevel-1]*Time.fixedDeltaTime/60.0f;
+				tonus += uvTonusPtMin[myLevel-1]*Time.deltaTime/60.0f;
 			}
 			
 		}
@@ -330,7 +329,7 @@ public class playerProperties : MonoBehaviour
         {
             if (tonus > 0)
             {
-                tonus -= (isPlayingGame || isPlayingBall ? umTonusProcMinGame : umTonusProcMin) * tonusPtInLevArr[myLevel - 1] / 100.0f * Time.fixedDeltaTime / 60.0f;
+                tonus -= (isPlayingGame || isPlayingBall ? umTonusProcMinGame : umTonusProcMin) * tonusPtInLevArr[myLevel - 1] / 100.0f * Time.deltaTime / 60.0f;
             }
 			
 		}
@@ -362,7 +361,7 @@ public class playerProperties : MonoBehaviour
         // Fullness always drains; games use the faster rate.
         if (sitost > 0)
         {
-			sitost-=(isPlayingGame||isPlayingBall?umSitostProcMinGame:umSitostProcMin)*sitostPtInLevArr[myLevel-1]/100.0f*Time.fixedDeltaTime/60.0f;
+			sitost-=(isPlayingGame||isPlayingBall?umSitostProcMinGame:umSitostProcMin)*sitostPtInLevArr[myLevel-1]/100.0f*Time.deltaTime/60.0f;
 		}
 		
 		// опыт ------------------------------------------------------
@@ -441,9 +440,11 @@ public class playerProperties : MonoBehaviour
 	void OnApplicationPause(bool pauseStatus)
     {
 		// Going to background saves state and the quit time, then schedules reminders; returning
-		// applies the offline time and cancels them.
+		// applies the offline time and cancels them. The call with false at start, which follows
+		// Awake's own count of the offline time, finds no pause before it.
 		if (pauseStatus)
         {
+			isPaused = true;
 			Save.SaveString(
 			    settings.keyQuitDateTime, System.DateTime.Now.ToString());
 			
@@ -451,8 +452,9 @@ public class playerProperties : MonoBehaviour
 			GUIcontroller.thisScript.SaveBeforeChengeScene();
             makeNotifications();
 		}
-        else
+        else if (isPaused)
         {
+			isPaused = false;
 			string tempS = Load.LoadString(settings.keyQuitDateTime);
 			
 			TimeSpan timeDiff = System.DateTime.Now.Subtract(System.DateTime.Parse(tempS));
@@ -582,6 +584,7 @@ public class playerProperties : MonoBehaviour
     {
         foreach (var _id in _notificationIds)
             EtceteraAndroid.cancelNotification(_id);        
+        _notificationIds.Clear();
     }
 
 	/// <summary>

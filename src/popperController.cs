@@ -247,12 +247,12 @@ public class popperController : MonoBehaviour {
 		float forceX = intersectPoint.x - myBall.transform.position.x;
 		float forceY = intersectPoint.y - myBall.transform.position.y;
 
-		// Scales the direction so its larger component is 1 before multiplying by 400; e.g. (2,4)
-		// becomes (0.5,1).
-		if(forceX > forceY) {
+		// Scales the direction so its larger component is 1 (-1 to the left) before multiplying by
+		// 400; e.g. (2,4) becomes (0.5,1) and (-4,2) becomes (-1,0.5).
+		if(Mathf.Abs(forceX) > forceY) {
 
-			forceY = forceY/forceX;
-			forceX = 1;
+			forceY = forceY/Mathf.Abs(forceX);
+			forceX = Mathf.Sign(forceX);
 
 		} else {
 

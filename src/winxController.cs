@@ -77,6 +77,8 @@ public class winxController : MonoBehaviour {
 		GameObject [] cells = GameObject.FindGameObjectsWithTag("cellTag");
 		foreach (GameObject G in cells)
 		{
+			// The tile's texture was cut for this puzzle alone.
+			Destroy (G.GetComponentInChildren <UITexture>().mainTexture);
 			Destroy (G);
 		}
 	}
@@ -213,15 +215,14 @@ public class winxController : MonoBehaviour {
 			Save.SaveFloat (settings.keyMinTimePuzzle + winxLevel, (float)myTime);
 		}
 		
-		zapolnitResults();
-		isEndGame = true;
 		// The next level starts after one second. Coins and radost keep adding up across levels
-		// until saveNagradi pays them out.
-		Invoke ("nextLevel", 1);
-		
+		// until saveNagradi pays them out; the reward shown counts this win.
 		coinsSumm += kolCoinsForWin;
 		radostSumm += ptRadostForWin;
 		
+		zapolnitResults();
+		isEndGame = true;
+		Invoke ("nextLevel", 1);
 	}
 	
 	public void nextLevel()

@@ -120,7 +120,8 @@ namespace Game.Tests
 			Assert.All(EtceteraAndroid.Scheduled, n =>
 			{
 				Assert.True(n.secondsFromNow >= 3599);
-				Assert.InRange(DateTime.Now.AddSeconds(n.secondsFromNow).Hour, 10, 22);
+				// Whole seconds: the time may fall up to a second short of 10:00.
+				Assert.InRange(DateTime.Now.AddSeconds(n.secondsFromNow + 1).Hour, 10, 22);
 			});
 			Assert.NotEqual(string.Empty, Load.LoadString(settings.keyQuitDateTime));
 			Save.SaveString(settings.keyQuitDateTime, DateTime.Now.AddMinutes(-10).ToString());

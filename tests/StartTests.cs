@@ -36,7 +36,8 @@ namespace Game.Tests
 			play.Do("frames 20");
 			// 1% of 100 a minute for 120 minutes takes the 20 points of every need to 0.
 			Assert.Equal(0f, Play.Pet.tonus);
-			Assert.True(Play.Pet.timeToilet >= 7200);
+			// Counted once: the start's OnApplicationPause(false) follows no pause.
+			Assert.InRange(Play.Pet.timeToilet, 7200, 7300);
 			Assert.Equal(150, Play.Pet.kolMonet);
 			Assert.Contains("panel EnterPanel 1", play.Do("show"));
 			Assert.DoesNotContain("EnterPanel", play.Do("click EnterPanel/OkBtnEP", "frames 1", "show"));

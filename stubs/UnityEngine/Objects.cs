@@ -311,6 +311,7 @@ namespace UnityEngine
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
+		public void SetAsLastSibling() { parentT.children.Remove(this); parentT.children.Add(this); }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		/// <summary>A child by name, or by a path of names below this transform.</summary>
