@@ -64,7 +64,12 @@ public class fallingBallController : MonoBehaviour {
 
 	private void newGame(){
 
-			
+		// A restart drops the waits, spawning and countdown of the game before it.
+		CancelInvoke();
+		isTryAgain=false;
+		isMustTryAgain=false;
+		isNextLevel=false;
+		isMustNextLevel=false;
 		isGameOver=false;
 		// The countdown flag blocks the level timer and ball spawning until obrOtschet clears it.
 		isObrOtschet=true;
@@ -192,9 +197,6 @@ public class fallingBallController : MonoBehaviour {
 	/// </summary>
 	private void gameOver(){
 		isGameOver=true;
-		// A level-end or try-again wait ends here, so Update starts neither after the game.
-		isMustNextLevel=false;
-		isMustTryAgain=false;
 		CancelInvoke("createNewBall");
 		showResultPanel();
 		destroyBalls();

@@ -118,11 +118,14 @@ namespace Game.Tests
 		{
 			var play = InScene("puzzleWinx");
 			play.Do("frames 5");
+			var tiles = UnityEngine.Engine.SceneObjects.Where(go => go.tag == "cellTag").Select(go => go.GetComponentInChildren<UITexture>().mainTexture).ToList();
 			Assert.Equal(12, TurnWinxTilesUpright(play));
 			Assert.Equal("You win!!!", Label("labResult"));
 			Assert.True(Load.LoadFloat(settings.keyMinTimePuzzle + 0) > 0f);
 			play.Do("wait 1.1");
 			Assert.Equal(1, winxController.thisScript.winxLevel);
+			// The next puzzle's tiles are cut anew; the old tiles' textures are gone with them.
+			Assert.All(tiles, t => Assert.True(t == null));
 			Assert.True(Load.LoadBool(winxController.keyOpenPuzzle + 0) && Load.LoadBool(winxController.keyOpenPuzzle + 1));
 		}
 
@@ -181,6 +184,16 @@ namespace Game.Tests
 			// Exit mid-game pays the levels completed since.
 			play.Do("wait 26", "click ExitBtn", "frames 1");
 			Assert.Equal(110, Play.Pet.kolMonet);
+			// A restart while the level's last balls fall, or after a hit: the countdown runs with
+			// no level end and no balls.
+			play.Do("load falling_ball", "frames 2", "wait 24.2");
+			Assert.True(fallingBallController.thisScr.isMustNextLevel);
+			play.Do("click resultPanel/RestartBtn", "wait 2");
+			Assert.Equal(0, fallingBallController.thisScr.curLevel);
+			Assert.Empty(GameObject.FindGameObjectsWithTag("fallingBall"));
+			play.Do("wait 3", "trigger enter Player FallingBall(Clone)", "click resultPanel/RestartBtn", "wait 1.5");
+			Assert.Empty(GameObject.FindGameObjectsWithTag("fallingBall"));
+			Assert.Equal("2", Label("labOtschet"));
 		}
 
 		[Fact]
@@ -198,6 +211,13 @@ namespace Game.Tests
 			Assert.Equal(new Vector3(0.5f, 3f, 0f), mine.transform.position);
 			var grid = GameObject.Find("PopperController").GetComponent<popperController>().balls;
 			Assert.Equal(mine.GetComponent<myPopperBall>().myType, (int)grid[3, 4, 0]);
+			// A tap far to the left and a little above: the horizontal push is the full one, not more.
+			play.Do("load Popper", "frames 2");
+			mine = UnityEngine.Engine.SceneObjects.Single(go => go.GetComponent<myPopperBall>() != null);
+			var at = Camera.main.WorldToScreenPoint(mine.transform.position);
+			play.Do("touch ended " + (at.x - 400) + " " + (at.y + 50), "frames 1");
+			Assert.Equal(-8f, mine.GetComponent<Rigidbody>().velocity.x, 3);
+			Assert.Equal(1f, mine.GetComponent<Rigidbody>().velocity.y, 3);
 		}
 
 		[Fact]

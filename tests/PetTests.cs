@@ -66,6 +66,11 @@ namespace Game.Tests
 			Assert.True(play.Shows("sprite CloudCollection/Cloud_3: cloud_3"));
 			play.Do("click labelsPanel/CoinBtn", "wait 1");
 			Assert.False(play.Shows("CloudCollection"));
+			// A hide while the next bubble still grows ends it too.
+			play.Do("click CloseBtnPanel/CloseBtn", "wait 14.9");
+			for (int i = 0; i < 100 && !play.Shows("CloudCollection/Cloud_1"); i++) play.Do("frames 1");
+			play.Do("frames 2", "click labelsPanel/CoinBtn", "wait 1");
+			Assert.False(play.Shows("CloudCollection"));
 		}
 
 		[Fact]

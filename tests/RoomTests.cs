@@ -116,6 +116,12 @@ namespace Game.Tests
 			Assert.True(play.Shows("panel magazinPanel 1"));
 			play.Do(Close, "frames 25", Close, "frames 25");
 			Assert.Equal("3", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
+			// The shop opened over the warning closes it: the status panel opens after the shop.
+			play.Do("click Kitchen/DrinkBtn", "frames 3", "press " + tap, "release " + tap, "click " + tap, "frames 20",
+				"click labelsPanel/CoinBtn", "frames 25", Close, "frames 25", "click labelsPanel/StatusBtn", "frames 25");
+			Assert.True(play.Shows("panel StatusPanel 1"));
+			play.Do(Close, "frames 25", Close, "frames 25");
+			Assert.Equal("3", play.Get("GUIcontroller", "GUIcontroller.curentRoom"));
 		}
 
 		[Fact]

@@ -80,7 +80,9 @@ namespace Game.Tests
 			play.Do("frames 25");
 			Assert.True(play.Shows("panel Wardrobe 1"));
 			Assert.Equal("(4.2, 0.0, 0.0)", play.Get("OurPlayer", "Transform.position"));
-			play.Do("click " + Grid + "BaaaKey15", "frames 1", "click Wardrobe/Down/EditBtn", "frames 1");
+			play.Do("click " + Grid + "BaaaKey15", "frames 1", "click Wardrobe/Down/SetBtn", "frames 1");
+			Assert.Equal("0", Load.LoadString(settings.skinName));
+			play.Do("click Wardrobe/Down/EditBtn", "frames 1");
 			Assert.Equal("SkinEditor", Application.loadedLevelName);
 			Assert.Equal(2, Load.LoadInt("SM_action"));
 			Assert.Equal("0", Load.LoadString("SM_name"));
