@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -99,6 +100,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void BonusBallInTheSecondLineClearsItsNeighboursToo()
+		{
+			var play = Settled(3);
+			var board = Board();
+			var cells = (float[,,])typeof(GameController).GetField("newStarArr", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameController.thisScr);
+			var bonus = board.Cast<GameObject>().Single(b => b.GetComponent<Properties>().myTag == (int)cells[3, 2, 1]);
+			bonus.GetComponent<Properties>().bonus = true;
+			// The first line found is in row 0, the second (with the bonus) in row 3.
+			ScanSettled(play, (i, j) => (i == 0 && j < 3) || (i == 3 && j >= 1 && j <= 3) ? 6 : NoneAlike(i, j));
+			play.Do("wait 0.5");
+			foreach (var (r, c) in new[] { (2, 1), (2, 3), (4, 1), (4, 3) }) Assert.True(board[r, c] == null);
+			Assert.True(board[1, 1] != null);
+		}
+
+		[Fact]
 		public void SlideOfLessThanHalfACellGoesBack()
 		{
 			var play = Settled(3);
@@ -113,11 +129,49 @@ namespace Game.Tests
 			Assert.False(GameController.thisScr.isMove);
 		}
 
+		/// <summary>Puts the types of the game's board (no line of three in them).</summary>
+		static void Types(Func<int, int, int> type)
+		{
+			var cells = (float[,,])typeof(GameController).GetField("newStarArr", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameController.thisScr);
+			for (int i = 0; i < 6; i++)
+				for (int j = 0; j < 6; j++) cells[i, j, 0] = type(i, j);
+		}
+
+		/// <summary>No two alike side by side, or one apart, in any row or column.</summary>
+		static int NoneAlike(int i, int j) { return (3 * i + j) % 7; }
+
+		/// <summary>Puts the board's types and lets the game look for a move left.</summary>
+		static string ScanSettled(Play play, Func<int, int, int> type)
+		{
+			Types(type);
+			GameController.thisScr.Invoke("scanArrayAndResult", 0f);
+			play.Do("frames 1");
+			return GameObject.Find("labResult").GetComponent<UILabel>().text;
+		}
+
+		[Fact]
+		public void APairAtTheEndIsAMoveAndNoMoveLeftEndsTheGame()
+		{
+			var play = Settled(3);
+			// A pair at the row's end (or the column's top) whose colour stands only in the line before it.
+			Assert.NotEqual("No more moves", ScanSettled(play, (i, j) => i == 0 && j >= 4 ? 5 : NoneAlike(i, j)));
+			Assert.NotEqual("No more moves", ScanSettled(play, (i, j) => j == 0 && i >= 4 ? 5 : NoneAlike(j, i)));
+			Assert.Equal("No more moves", ScanSettled(play, NoneAlike));
+			Assert.True(play.Shows("panel resultPanel 1"));
+		}
+
 		[Fact]
 		public void TimeOutEndsThePuzzleAndRestartReloadsIt()
 		{
 			var play = Settled(3);
-			play.Do("wait 60");
+			// The time runs out while the cleared balls fall: no rescan follows, so a board that is
+			// left with no move brings no second ending.
+			var board = Board();
+			var (row, by, _) = FindSlide(board);
+			GameController.thisScr.myTime = GameController.thisScr.gameTime[0] - 0.1;
+			Slide(play, board, row, by, "frames 10");
+			Types(NoneAlike);
+			play.Do("wait 2");
 			Assert.Equal("Time is up!", GameObject.Find("labResult").GetComponent<UILabel>().text);
 			Assert.True(play.Shows("panel resultPanel 1"));
 			play.Do("click resultPanel/RestartBtn", "frames 2");
