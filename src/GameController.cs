@@ -730,9 +730,10 @@ public class GameController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Looks for a single slide that could make three in a row. Two adjacent balls (in the column
-	/// on either side) or a gap pattern only need that colour somewhere in the needed column (or
-	/// row), because that line can be slid to bring it in. The last two loops cover runs that wrap round the ends.
+	/// Looks for a single slide that could make three in a row. Two adjacent balls (with the column
+	/// on either side of them) or a gap pattern only need that colour somewhere in the needed
+	/// column (or row), because that line can be slid to bring it in. The last two loops cover runs
+	/// that wrap round the ends.
 	/// </summary>
 	bool hodIs() {
 		for(int i=0;i<6;i++) {

@@ -215,13 +215,14 @@ public class winxController : MonoBehaviour {
 			Save.SaveFloat (settings.keyMinTimePuzzle + winxLevel, (float)myTime);
 		}
 		
-		// The next level starts after one second. Coins and radost keep adding up across levels
-		// until saveNagradi pays them out; the reward shown counts this win.
+		// Coins and radost keep adding up across levels until saveNagradi pays them out; the
+		// reward shown counts this win.
 		coinsSumm += kolCoinsForWin;
 		radostSumm += ptRadostForWin;
 		
 		zapolnitResults();
 		isEndGame = true;
+		// The next level starts after one second.
 		Invoke ("nextLevel", 1);
 	}
 	
