@@ -104,8 +104,7 @@ namespace Game.Tests
 		{
 			var play = Settled(3);
 			var board = Board();
-			var cells = (float[,,])typeof(GameController).GetField("newStarArr", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameController.thisScr);
-			var bonus = board.Cast<GameObject>().Single(b => b.GetComponent<Properties>().myTag == (int)cells[3, 2, 1]);
+			var bonus = board.Cast<GameObject>().Single(b => b.GetComponent<Properties>().myTag == (int)Cells()[3, 2, 1]);
 			bonus.GetComponent<Properties>().bonus = true;
 			// The first line found is in row 0, the second (with the bonus) in row 3.
 			ScanSettled(play, (i, j) => (i == 0 && j < 3) || (i == 3 && j >= 1 && j <= 3) ? 6 : NoneAlike(i, j));
@@ -129,10 +128,16 @@ namespace Game.Tests
 			Assert.False(GameController.thisScr.isMove);
 		}
 
-		/// <summary>Puts the types of the game's board (no line of three in them).</summary>
+		/// <summary>The game's board: type, tag, fall offset and group of each cell.</summary>
+		static float[,,] Cells()
+		{
+			return (float[,,])typeof(GameController).GetField("newStarArr", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameController.thisScr);
+		}
+
+		/// <summary>Puts the types of the game's board.</summary>
 		static void Types(Func<int, int, int> type)
 		{
-			var cells = (float[,,])typeof(GameController).GetField("newStarArr", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameController.thisScr);
+			var cells = Cells();
 			for (int i = 0; i < 6; i++)
 				for (int j = 0; j < 6; j++) cells[i, j, 0] = type(i, j);
 		}
